@@ -1,0 +1,159 @@
+using System;
+using System.Linq;
+
+using Xamarin.Forms;
+using Rg.Plugins.Popup.Extensions;
+using Rg.Plugins.Popup.Pages;
+
+namespace elbeNia
+{
+    /// <summary>
+    /// Terms and Conditions popup for a user who already has an account; Accept records the latest
+    /// version and Decline signs the user out.
+    /// </summary>
+    class PopupTandCUpdate : PopupPage
+    {
+        ActivityIndicator loadingIndicator;
+
+        WebView agreement;
+
+        AbsoluteLayout popupContent;
+
+        AbsoluteLayout frameContainer;
+
+        ImageButton accept;
+        ImageButton decline;
+
+        public PopupTandCUpdate()
+        {
+            popupContent = new AbsoluteLayout
+            {
+                Padding = new Thickness(2),
+            };
+
+            Label top_label = new Label
+            {
+                Text = T.translate("Please read the Terms and Conditions"),
+                FontSize = 16,
+                FontFamily = App.ralewayMedium,
+                HorizontalTextAlignment = TextAlignment.Center,
+                VerticalTextAlignment = TextAlignment.Center,
+            };
+            AbsoluteLayout.SetLayoutBounds(top_label, new Rectangle(0.5, 0, 0.85, 0.16));
+            AbsoluteLayout.SetLayoutFlags(top_label, AbsoluteLayoutFlags.All);
+
+            if (Device.OS == TargetPlatform.Android)
+            {
+                top_label.FontSize = 14;
+            }
+
+            popupContent.Children.Add(top_label);
+
+            //"Loading"
+            loadingIndicator = new ActivityIndicator
+            {
+                Color = new Color(0.36, 0.437, 0.835, 1)
+            };
+            AbsoluteLayout.SetLayoutBounds(loadingIndicator, new Rectangle(0.5, 0.5, 0.15, 0.15));
+            AbsoluteLayout.SetLayoutFlags(loadingIndicator, AbsoluteLayoutFlags.All);
+            popupContent.Children.Add(loadingIndicator);
+
+            loadingIndicator.IsRunning = true;
+
+            //Main html page
+            agreement = new WebView
+            {
+                Source = "http://www.portalhost.example/Home/Terms",
+            };
+            // Zero size keeps the web view hidden until the page has finished loading.
+            AbsoluteLayout.SetLayoutBounds(agreement, new Rectangle(0, 0, 0, 0));
+            AbsoluteLayout.SetLayoutFlags(agreement, AbsoluteLayoutFlags.All);
+            popupContent.Children.Add(agreement);
+            // Buttons stay disabled until this fires, so the user cannot answer before the terms
+            // have loaded.
+            agreement.Navigated += Agreement_Navigated;
+
+            accept = new ImageButton("button_frame.png", T.translate("Accept"), new Rectangle(0.94, 0.99, 0.48, 0.14), popupContent);
+            accept.Clicked += Accept_Clicked;
+
+            decline = new ImageButton("button_frame.png", T.translate("Decline"), new Rectangle(0.06, 0.99, 0.48, 0.14), popupContent);
+            decline.Clicked += Decline_Clicked;
+
+            frameContainer = new AbsoluteLayout
+            {
+                Padding = new Thickness(2),
+            };
+
+            Frame aFrame = new Frame
+            {
+                Content = popupContent,
+                Padding = new Thickness(0)
+            };
+
+
+            AbsoluteLayout.SetLayoutBounds(aFrame, new Rectangle(0.5, 0.5, 0.96, 0.84));
+            AbsoluteLayout.SetLayoutFlags(aFrame, AbsoluteLayoutFlags.All);
+
+            frameContainer.Children.Add(aFrame);
+
+            decline.disable();
+            accept.disable();
+
+            Content = frameContainer;
+        }
+
+        /// <summary>
+        /// Runs once, on the first completed navigation; later navigations inside the page do not
+        /// resize the view again.
+        /// </summary>
+        private void Agreement_Navigated(object sender, WebNavigatedEventArgs e)
+        {
+            //Choice text
+            agreement.Navigated -= Agreement_Navigated;
+
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                decline.enable();
+                accept.enable();
+
+                AbsoluteLayout.SetLayoutBounds(agreement, new Rectangle(0.5, 0.44, 0.96, 0.76));
+                // Setting Content again makes the page take up the new web view bounds.
+                Content = frameContainer;
+
+                loadingIndicator.IsRunning = false;
+            });
+        }
+
+        private async void Accept_Clicked(object sender, EventArgs e)
+        {
+            // The server is updated before the local copy, so agreedTC only changes after the call
+            // has returned.
+            await EoRestController.updateTCVer(App.userInfo.latestTC);
+            App.userInfo.agreedTC = App.userInfo.latestTC;
+            await Navigation.PopAllPopupAsync(true);
+
+            // Sent only after the popups are closed, so subscribers act on the page underneath.
+            MessagingCenter.Send<App>((App)Application.Current, "TCClosed");
+        }
+
+        private async void Decline_Clicked(object sender, EventArgs e)
+        {
+            await Utility.PopupAlert("Warning", "In order to continue using this application, you must agree to the updated Terms and Conditions. You will now be signed out.", "Ok", true);
+            Utility.logout();
+            await Navigation.PopAllPopupAsync(true);
+
+            // Decline sends "PayInputClosed" rather than "TCClosed", so "TCClosed" subscribers
+            // only hear about an acceptance.
+            MessagingCenter.Send<App>((App)Application.Current, "PayInputClosed");
+        }
+
+        /// <summary>
+        /// Returning false keeps the popup from closing on a background tap, so the user must
+        /// answer.
+        /// </summary>
+        protected override bool OnBackgroundClicked()
+        {
+            return false;
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using Android.Content;
+using Android.Net;
+using Java.Lang;
+
+namespace elbeNia.Droid
+{
+	public class ConnectionChecker : IConnectionChecker
+	{
+		public ConnectionChecker()
+		{
+		}
+
+		/// <summary>
+		/// True when either a single ping succeeds or the active network reports connected; any
+		/// Java exception in the fallback yields false.
+		/// </summary>
+		public bool checkConnection()
+		{
+			Java.Lang.Runtime runtime = Java.Lang.Runtime.GetRuntime();
+			try
+			{
+				// Exit code 0 means a reply arrived; WaitFor blocks the calling thread until ping
+				// ends.
+				if (runtime.Exec("/system/bin/ping -c 1 8.8.8.8").WaitFor() == 0)
+				{
+					return true;
+				}
+			}
+			catch (Java.IO.IOException ex)
+			{
+				ex.PrintStackTrace();
+			}
+			catch (Java.Lang.InterruptedException ex)
+			{
+				ex.PrintStackTrace();
+			}
+			catch (Java.Lang.Exception x)
+			{
+				x.PrintStackTrace();
+			}
+			// Reached when ping fails, times out or throws.
+			Context context = global::Android.App.Application.Context;
+			// check wifi/data connection
+			try
+			{
+				NetworkInfo activeNetworkInfo = ((ConnectivityManager)context.GetSystemService("connectivity")).ActiveNetworkInfo;
+				if (activeNetworkInfo != null && activeNetworkInfo.IsConnected)
+				{
+					return true;
+				}
+				return false;
+			}
+			catch (Java.Lang.Exception)
+			{
+				return false;
+			}
+		}
+	}
+}
