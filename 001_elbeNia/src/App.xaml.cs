@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using System.Collections.Generic;
-using Plugin.Geolocator;
 using System.Net.Http;
 using System;
 
@@ -63,7 +62,8 @@ namespace elbeNia
             // One shared client for the whole app; requests pass through HTTPInterceptor before
             // the platform handler.
             client = new HttpClient(new HTTPInterceptor(new HttpClientHandler()));
-            client.BaseAddress = new Uri("https://api.chargehost.example/");
+            // ELBENIA_API, when set, points the app at another server.
+            client.BaseAddress = new Uri(Environment.GetEnvironmentVariable("ELBENIA_API") ?? "https://api.chargehost.example/");
             // The TimeSpan is built from milliseconds, so clientTimeout is a millisecond count.
             client.Timeout = new TimeSpan(0, 0, 0, 0, EoRestController.clientTimeout);
 

@@ -341,9 +341,7 @@ namespace elbeNia
 					decimal exTime = 0;
 
 					if (site.payR4 > 0 && mins > site.payR4) {
-						// Here payR4 is divided by 60, while the comparison above uses it as
-						// minutes.
-						exTime = ((mins - site.payR4/60) * site.payR3/ 60);
+						exTime = ((mins - site.payR4) * site.payR3/ 60);
 					}
 
 					decimal power = 0;

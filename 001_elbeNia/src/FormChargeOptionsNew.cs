@@ -115,7 +115,7 @@ namespace elbeNia {
 
 				if (site.payKWH > 0) {
 					Label kwhPrice = new Label() {
-						Text = Utility.getCurrencySymbol((int)site.curID) + Utility.formatCurrency(site.payKWH),
+						Text = Utility.getCurrencySymbol(site.curID) + Utility.formatCurrency(site.payKWH),
 						TextColor = Color.Gray,
 						FontSize = 17,
 						FontFamily = App.ralewayLight,
@@ -177,7 +177,7 @@ namespace elbeNia {
 					}
 
 					Label payRate = new Label() {
-						Text = Utility.getCurrencySymbol((int)site.curID) + Utility.formatCurrency(site.payR1),
+						Text = Utility.getCurrencySymbol(site.curID) + Utility.formatCurrency(site.payR1),
 						TextColor = Color.Gray,
 						FontSize = 17,
 						FontFamily = App.ralewayLight,
@@ -217,7 +217,7 @@ namespace elbeNia {
 					}
 
 					Label payRateR2 = new Label() {
-						Text = Utility.getCurrencySymbol((int)site.curID) + Utility.formatCurrency(site.payR3),
+						Text = Utility.getCurrencySymbol(site.curID) + Utility.formatCurrency(site.payR3),
 						TextColor = Color.Gray,
 						FontSize = 17,
 						FontFamily = App.ralewayLight,
@@ -340,7 +340,7 @@ namespace elbeNia {
 
 					//currency symbol
 					Label costTime = new Label () {
-						Text = Utility.getCurrencySymbol((int)site.curID),
+						Text = Utility.getCurrencySymbol(site.curID),
 						TextColor = Color.Gray,
 						FontSize = 17,
 						FontFamily = App.ralewayLight,

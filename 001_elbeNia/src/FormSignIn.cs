@@ -256,12 +256,12 @@ namespace elbeNia
             resendVerification.IsVisible = false;
 
             statusText.BoundString = T.translate("Signing in...");
-            string result = await VelleDex.tokenRequest(credentials.username, credentials.password);
+            string result = await EoRestController.tokenRequest(credentials.username, credentials.password);
 
             if (result == "SUCCESS")
             {
                 // Get user info
-                User result2 = await VelleDex.getUserInfo();
+                EoRestController.UserInfo result2 = await EoRestController.getUserInfo();
                 App.userInfo = result2;
 
                 // Accounts with this host value are rejected here even though the token request
@@ -276,8 +276,8 @@ namespace elbeNia
                     // These three awaits run in order before the page is replaced; the session
                     // lookup decides the next page.
                     await Utility.CheckUserPayMethods(this.Navigation); // Check pay methods
-                    await VelleDex.updateRegion(Utility.GetLanguageCode()); // Update region
-                    BelvaRen mySesh = await VelleDex.mySession(); // Check for active sessions                
+                    await EoRestController.updateRegion(Utility.GetLanguageCode()); // Update region
+                    BelvaRen mySesh = await EoRestController.mySession(); // Check for active sessions                
 
                     // A null result or type "SESSION404" both mean no active session.
                     if (mySesh == null || mySesh.type == "SESSION404") // No active session                
@@ -359,7 +359,7 @@ namespace elbeNia
                     // "Yes" choice passed as the fourth argument.
                     if (!await Utility.PopupYesNo(T.translate("Resend Verification Email"), string.Format(T.translate("Would you like to request a new verification email to the address {0}?"), credentials.username), T.translate("No"), T.translate("Yes"), false))
                     {                        
-                        bool result = await VelleDex.resendConfirmation(credentials.username);
+                        bool result = await EoRestController.resendConfirmation(credentials.username);
 
                         if (result)
                         {
@@ -389,7 +389,7 @@ namespace elbeNia
                     if (!await Utility.PopupYesNo(T.translate("Reset Password"), string.Format(T.translate("Would you like to request a password reset email to the address {0}?"), credentials.username), T.translate("No"), T.translate("Yes"), false))
                     {
 
-                        bool result = await VelleDex.forgotPass(credentials.username);
+                        bool result = await EoRestController.forgotPass(credentials.username);
 
                         if (result)
                         {

@@ -285,7 +285,7 @@ namespace elbeNia
 
                         // ContinueWith runs off the UI thread, so page changes are marshalled back
                         // with BeginInvokeOnMainThread.
-                        await VelleDex.register(details.firstName, details.lastName, details.email, details.password, details.confirmPassword).ContinueWith(t =>
+                        await EoRestController.register(details.firstName, details.lastName, details.email, details.password, details.confirmPassword).ContinueWith(t =>
                         {
                             if (t.Result == "SUCCESS")
                             {

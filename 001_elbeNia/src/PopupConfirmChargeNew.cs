@@ -8,7 +8,6 @@ using ZXing;
 using ZXing.Common;
 using Newtonsoft.Json;
 using Xamarin.Forms;
-using Plugin.Geolocator;
 
 namespace elbeNia
 {

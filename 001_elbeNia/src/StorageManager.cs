@@ -2,8 +2,6 @@ using System;
 using Xamarin.Forms;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
-using Plugin.Geolocator;
-using Plugin.Geolocator.Abstractions;
 
 namespace elbeNia
 {

@@ -2,6 +2,7 @@ using System;
 using Android.Content;
 using Android.Net;
 using Java.Lang;
+[assembly: Xamarin.Forms.Dependency(typeof(elbeNia.Droid.ConnectionChecker))]
 
 namespace elbeNia.Droid
 {

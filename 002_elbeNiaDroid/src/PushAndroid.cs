@@ -12,6 +12,7 @@ using Android.Runtime;
 using Android.Util;
 using WindowsAzure.Messaging;
 using Newtonsoft.Json.Linq;
+[assembly: Xamarin.Forms.Dependency(typeof(elbeNia.Droid.PushAndroid))]
 
 namespace elbeNia.Droid
 {

@@ -4,6 +4,7 @@ using System;
 using System.Threading.Tasks;
 using Xamarin.Android.Net;
 using Stripe.Infrastructure;
+[assembly: Xamarin.Forms.Dependency(typeof(elbeNia.Droid.StripeAndroid))]
 
 namespace elbeNia.Droid
 {

@@ -1,5 +1,6 @@
 using Android.Content.PM;
 using Android.OS;
+[assembly: Xamarin.Forms.Dependency(typeof(elbeNia.Droid.VerCheckAndroid))]
 
 namespace elbeNia.Droid
 {
