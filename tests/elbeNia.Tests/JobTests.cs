@@ -62,6 +62,27 @@ namespace elbeNia.Tests
         }
 
         [Fact]
+        public void ExpiredPrimaryCardIsUpdatedAtSignIn()
+        {
+            using var run = new AppRun();
+            Assert.Contains("Your primary payment method has expired", run.SignIn("expired@example.org"));
+            Assert.Contains("== popup PopupPaymentInput ==", run.Do("tap Yes"));
+            EnterCard(run, "09");
+            Assert.Contains("Card Saved", run.Do("tap Confirm"));
+            Assert.Contains("== FormScanQR ==", run.Do("tap Ok"));
+            Assert.DoesNotContain("expired", run.Start());
+        }
+
+        [Fact]
+        public void DemoAccountCannotStartCharging()
+        {
+            using var run = new AppRun();
+            run.SignIn("demo@example.org");
+            Assert.Contains("This operation is not available to demo users", run.Do("scan CP100101", "tap Confirm"));
+            Assert.Contains("== popup PopupConfirmChargeNew ==", run.Do("tap Ok"));
+        }
+
+        [Fact]
         public void RegisterWithTermsAndPrivacyThenVerifyAndSignIn()
         {
             using var run = new AppRun();
@@ -317,8 +338,10 @@ namespace elbeNia.Tests
             run.SignIn("driver@example.org");
             string history = run.Do("tap settings.png", "tap Charge History");
             Assert.Contains("== FormChargeHistory ==", history);
-            Assert.Contains("Total", history);
-            Assert.DoesNotContain("Loading charge history", history);
+            Assert.Contains("Harbour Car Park", history);
+            Assert.Contains("Market Square", history);
+            // 7 and 12 kWh.
+            Assert.Contains("19.00", history);
             Assert.Contains("== FormScanQR ==", run.Do("tap Return"));
         }
 
