@@ -91,12 +91,12 @@ namespace elbeNia
 
         async void Add_Clicked(object sender, EventArgs e)
         {
-            await Utility.openPaymentInput(0, false, true);
+            await Utility.openPaymentInput(Navigation, 0, false, true);
         }
 
         async void Update_Clicked(object sender, EventArgs e)
         {
-            await Utility.openPaymentInput(int.Parse(cards[cardPicker.SelectedIndex].stid), true, true);
+            await Utility.openPaymentInput(Navigation, int.Parse(cards[cardPicker.SelectedIndex].stid), true, true);
         }
 
         void Return_Clicked(object sender, EventArgs e)

@@ -118,7 +118,7 @@ namespace elbeNia
         /// <summary>
         /// Opens the card input for a payment account and completes when it closes.
         /// </summary>
-        public static async Task openPaymentInput(int stid, bool update, bool loadDetails)
+        public static async Task openPaymentInput(INavigation navigation, int stid, bool update, bool loadDetails)
         {
             StripeKeyModel key = await EoRestController.getStripeKey(stid);
             if (key == null)
@@ -126,17 +126,17 @@ namespace elbeNia
                 await PopupAlert("Card Error", "Unable to save payment method. Are you connected to the internet?", "Ok");
                 return;
             }
-            await showPopup(new PopupPaymentInput(new CardModel(), key.pKey, key.stid, update, loadDetails));
+            await showPopup(navigation, new PopupPaymentInput(new CardModel(), key.pKey, key.stid, update, loadDetails));
         }
 
         /// <summary>
         /// Shows a popup and completes when it closes.
         /// </summary>
-        static async Task showPopup(PopupPage popup)
+        static async Task showPopup(INavigation navigation, PopupPage popup)
         {
             var closed = new TaskCompletionSource<bool>();
             popup.Disappearing += (sender, e) => closed.TrySetResult(true);
-            await Application.Current.MainPage.Navigation.PushPopupAsync(popup);
+            await navigation.PushPopupAsync(popup);
             await closed.Task;
         }
 
@@ -163,7 +163,7 @@ namespace elbeNia
             {
                 return false;
             }
-            await openPaymentInput(stid, expired, false);
+            await openPaymentInput(Application.Current.MainPage.Navigation, stid, expired, false);
             return hasValidCard(await EoRestController.getPayMethods(), stid);
         }
 
@@ -177,7 +177,7 @@ namespace elbeNia
             {
                 if (await PopupYesNo("Expired Payment Method", "Your primary payment method has expired and can no longer be used. This is required to use any public charge points. Would you like to add a new payment method?", "Yes", "No", true))
                 {
-                    await openPaymentInput(int.Parse(cards[0].stid), true, false);
+                    await openPaymentInput(navigation, int.Parse(cards[0].stid), true, false);
                 }
             }
         }
@@ -192,7 +192,7 @@ namespace elbeNia
             {
                 if (await PopupYesNo("No Payment Details", "You have not registered a payment method for your account. This is required to use any public charge points. Would you like to enter this now?", "Yes", "No", true))
                 {
-                    await openPaymentInput(0, update, false);
+                    await openPaymentInput(Application.Current.MainPage.Navigation, 0, update, false);
                 }
             }
         }
@@ -216,12 +216,12 @@ namespace elbeNia
         {
             if (App.userInfo != null && newer(App.userInfo.latestTC, App.userInfo.agreedTC))
             {
-                await showPopup(new PopupTandCUpdate());
+                await showPopup(navigation, new PopupTandCUpdate());
             }
             // A declined update signs the user out, which leaves no user to ask.
             if (App.userInfo != null && newer(App.userInfo.latestPP, App.userInfo.agreedPP))
             {
-                await showPopup(new PopupPPUpdate());
+                await showPopup(navigation, new PopupPPUpdate());
             }
         }
 

@@ -322,7 +322,6 @@ namespace Android.Content.PM
 
     public class PackageInfo : Java.Lang.Object
     {
-        public string PackageName { get; internal set; }
         public string VersionName { get; internal set; }
     }
 
@@ -332,7 +331,7 @@ namespace Android.Content.PM
             PhoneState.LaunchedActivity?.GetType().Assembly ?? Assembly.GetEntryAssembly() ?? typeof(PackageManager).Assembly;
 
         public PackageInfo GetPackageInfo(string packageName, int flags) =>
-            new PackageInfo { PackageName = packageName, VersionName = LauncherAssembly.GetName().Version.ToString(3) };
+            new PackageInfo { VersionName = LauncherAssembly.GetName().Version.ToString(3) };
     }
 }
 

@@ -161,21 +161,7 @@ namespace Xamarin.Forms.Platform.Android
                 return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
         }
 
-        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
-        {
-            switch (size)
-            {
-                case NamedSize.Micro: return 10;
-                case NamedSize.Small: return 14;
-                case NamedSize.Medium: return 17;
-                case NamedSize.Large: return 22;
-                case NamedSize.Body: return 16;
-                case NamedSize.Caption: return 12;
-                case NamedSize.Title: return 24;
-                case NamedSize.Subtitle: return 16;
-                default: return 14;
-            }
-        }
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
 
         public Color GetNamedColor(string name) => Color.Default;
 
@@ -190,7 +176,7 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => new FolderStorage(Path.Combine(PhoneState.StorageFolder, "isolated"));
+        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no isolated storage on this phone");
 
         public void QuitApplication() => Console.Error.WriteLine("the app asked to quit");
 
@@ -203,34 +189,6 @@ namespace Xamarin.Forms.Platform.Android
             protected override void DisableTimer()
             {
             }
-        }
-
-        sealed class FolderStorage : IIsolatedStorageFile
-        {
-            readonly string root;
-
-            public FolderStorage(string root)
-            {
-                this.root = root;
-                Directory.CreateDirectory(root);
-            }
-
-            string At(string path) => Path.Combine(root, path);
-
-            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(At(path)));
-
-            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(At(path)));
-
-            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(At(path)));
-
-            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) =>
-                Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(At(path))));
-
-            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) =>
-                Task.FromResult<Stream>(new FileStream(At(path), mode, access));
-
-            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) =>
-                Task.FromResult<Stream>(new FileStream(At(path), mode, access, share));
         }
     }
 

@@ -51,8 +51,6 @@ namespace Android.OS
         {
             int held;
 
-            public bool IsHeld => held > 0;
-
             public void Acquire() => held++;
 
             public void Release()
@@ -137,15 +135,13 @@ namespace Android.Media
 {
     public enum RingtoneType
     {
-        Ringtone = 1,
-        Notification = 2,
-        Alarm = 4
+        Notification = 2
     }
 
     public static class RingtoneManager
     {
         public static Android.Net.Uri GetDefaultUri(RingtoneType type) =>
-            Android.Net.Uri.Parse("content://settings/system/" + (type == RingtoneType.Notification ? "notification_sound" : type.ToString().ToLowerInvariant()));
+            Android.Net.Uri.Parse("content://settings/system/notification_sound");
     }
 }
 
@@ -264,8 +260,6 @@ namespace Java.IO
         }
 
         public static string Separator => "/";
-
-        public string AbsolutePath => Path.GetFullPath(path);
 
         public override string ToString() => path;
     }

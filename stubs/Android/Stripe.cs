@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using StandIn;
@@ -23,14 +22,9 @@ namespace Stripe
 
     public class StripeException : Exception
     {
-        public StripeException(HttpStatusCode httpStatusCode, string code, string message) : base(message)
+        public StripeException(string message) : base(message)
         {
-            HttpStatusCode = httpStatusCode;
-            Code = code;
         }
-
-        public HttpStatusCode HttpStatusCode { get; }
-        public string Code { get; }
     }
 
     public class StripeCreditCardOptions
@@ -73,7 +67,6 @@ namespace Stripe
     public class StripeCustomer
     {
         public string Id { get; internal set; }
-        public string Email { get; internal set; }
     }
 
     public class StripeCustomerService
@@ -83,7 +76,7 @@ namespace Stripe
             return StripeApi.Call(() =>
             {
                 StripeApi.UseToken(createOptions.SourceToken);
-                return new StripeCustomer { Id = "cus_" + Guid.NewGuid().ToString("N").Substring(0, 14), Email = createOptions.Email };
+                return new StripeCustomer { Id = "cus_" + Guid.NewGuid().ToString("N").Substring(0, 14) };
             });
         }
     }
@@ -103,7 +96,7 @@ namespace Stripe.Infrastructure
                 if (!PhoneState.NetworkOn)
                     throw new HttpRequestException("Unable to resolve host \"api.stripe.com\": No address associated with hostname");
                 if (string.IsNullOrEmpty(StripeConfiguration.ApiKey))
-                    throw new StripeException(HttpStatusCode.Unauthorized, null, "You did not provide an API key.");
+                    throw new StripeException("You did not provide an API key.");
                 return request();
             });
         }
@@ -119,22 +112,22 @@ namespace Stripe.Infrastructure
         {
             lock (unusedTokens)
                 if (id == null || !unusedTokens.Remove(id))
-                    throw new StripeException(HttpStatusCode.BadRequest, "resource_missing", "No such token: '" + id + "'");
+                    throw new StripeException("No such token: '" + id + "'");
         }
 
         internal static void CheckCard(StripeCreditCardOptions card)
         {
             string number = new string((card?.Number ?? "").Where(c => c != ' ').ToArray());
             if (number.Length < 12 || number.Length > 19 || !number.All(char.IsDigit) || !PassesLuhn(number))
-                throw new StripeException(HttpStatusCode.PaymentRequired, "invalid_number", "Your card number is incorrect.");
+                throw new StripeException("Your card number is incorrect.");
             int month = card.ExpirationMonth ?? 0, year = card.ExpirationYear ?? 0;
             if (year < 100)
                 year += 2000;
             var today = DateTime.UtcNow;
             if (month < 1 || month > 12 || (year == today.Year && month < today.Month))
-                throw new StripeException(HttpStatusCode.PaymentRequired, "invalid_expiry_month", "Your card's expiration month is invalid.");
+                throw new StripeException("Your card's expiration month is invalid.");
             if (year < today.Year || year > today.Year + 50)
-                throw new StripeException(HttpStatusCode.PaymentRequired, "invalid_expiry_year", "Your card's expiration year is invalid.");
+                throw new StripeException("Your card's expiration year is invalid.");
         }
 
         public static bool PassesLuhn(string digits)
