@@ -106,10 +106,9 @@ namespace elbeNia
 					IsPaused = temp;
 				}
 				PayOpts = model.PaymetnOpts;
-				// A code shorter than five characters, or one whose third flag is '0', falls back
-				// to "10000", which calculateType reads as Just Charge with no off-peak. A null
-				// PaymetnOpts would throw here.
-				if (PayOpts.Length < 5 || PayOpts[2] == '0') {
+				// A code shorter than five characters falls back to "10000", which calculateType
+				// reads as Just Charge with no off-peak. A null PaymetnOpts would throw here.
+				if (PayOpts.Length < 5) {
 					PayOpts = "10000";
 				}
 				// Must come after PayOpts is set, because calculateType indexes all five
@@ -380,8 +379,8 @@ namespace elbeNia
 			return Math.Round ((decimal)this.ESKWH / 3600000, 2);
 		}
 		public int getChargeLength(){
-			// Integer hours, so any partial hour is dropped.
-			return (this.UATime - this.PiTime)/3600;
+			// Seconds from plug-in to the time limit, the unit value has for Limit Time.
+			return this.UATime - this.PiTime;
 		}
 
 		public EoCharger getCharger(){

@@ -44,10 +44,9 @@ namespace elbeNia {
 			charger = chargerIn;
 
 			freeSite = false;
-			// Free when there is no hourly rate and no energy rate (with either payR3 or payR4
-			// zero), or whenever minPay is zero, whatever the rates. The && binds tighter than ||,
-			// so the minPay test alone is enough to make the site free.
-			if (site.payR1 == 0 && ((site.payR3 == 0 || site.payR4 == 0) && site.payKWH == 0) || siteIn.minPay == 0) {
+			// Free when there is no hourly rate, no energy rate (with either payR3 or payR4 zero)
+			// and no minimum payment.
+			if (site.payR1 == 0 && ((site.payR3 == 0 || site.payR4 == 0) && site.payKWH == 0) && siteIn.minPay == 0) {
 				freeSite = true;
 			}
 
@@ -414,10 +413,10 @@ namespace elbeNia {
 				int iFVal = 600;
 				decimal dTimeMin = 1;
 
-				if (freeSite != true) {
+				if (freeSite != true && site.payR1 > 0) {
 					// Minimum minutes needed to reach minPay at payR1 per hour, rounded up.
 					// Example: minPay 200 with payR1 600 gives 200/10 = 20 minutes, so 00:10 is
-					// skipped. payR1 must be nonzero here, or the division throws.
+					// skipped. A zero payR1 sets no minimum.
 					dTimeMin = Math.Ceiling((decimal)site.minPay/((decimal)site.payR1/60));
 				}
 				decimal iMinimumTime = dTimeMin;
@@ -481,10 +480,10 @@ namespace elbeNia {
 				int iCurr = iT;
 
 				decimal dTimeMin = 1;
-				if (freeSite != true) {
+				if (freeSite != true && site.payR1 > 0) {
 					// Number of whole units needed to cover minPay at payR1 per unit, then
 					// converted to minutes. Example: minPay 250, payR1 100 gives 3 units; with
-					// tUnit 900 that is 45 minutes.
+					// tUnit 900 that is 45 minutes. A zero payR1 sets no minimum.
 					dTimeMin = Math.Ceiling((decimal)site.minPay/((decimal)site.payR1));
 				}
 				decimal iMinimumTime = dTimeMin * ((site.tUnit) / 60);

@@ -275,8 +275,8 @@ namespace elbeNia
         async void Zxing_OnScanResult(Result result)
         {
             // Stops frame analysis so the scanner raises no more results while this code is
-            // handled. The processing flag below is a second guard for any result already in
-            // flight.
+            // handled; analysis resumes wherever the processing flag is cleared. The processing
+            // flag below is a second guard for any result already in flight.
             zxing.IsAnalyzing = false;
 
             // Results that arrive while an earlier code is still being handled are dropped. They
@@ -296,13 +296,24 @@ namespace elbeNia
                     {
                         loadingIndicator.IsRunning = false;
                     });
+                    // A lookup that threw, for example on a network failure, has shown nothing.
+                    if (t.IsFaulted)
+                    {
+                        Device.BeginInvokeOnMainThread(async () =>
+                        {
+                            await Utility.PopupAlert("Chargers", "Unable to refresh chargers at this time. Please check your network connection.", "OK", true);
+                            this.processing = false;
+                            zxing.IsAnalyzing = true;
+                        });
+                    }
                 });
             }
         }
 
         /// <summary>
-        /// Always clears or keeps the processing flag through one of the branches below. Any new
-        /// branch must reset it, or scanning will stay blocked.
+        /// Always clears or keeps the processing flag through one of the branches below, turning
+        /// frame analysis back on with it. Any new branch must reset both, or scanning will stay
+        /// blocked.
         /// </summary>
         async Task ProcessResult(string resultText)
         {
@@ -382,6 +393,7 @@ namespace elbeNia
                                                     // pick up the same charger behind the popup.
                                                     processing = false;
                                                     zxing.IsScanning = true;
+                                                    zxing.IsAnalyzing = true;
 
                                                     MessagingCenter.Unsubscribe<App>((App)Xamarin.Forms.Application.Current, "ConfirmChargeClosed");
                                                 });
@@ -392,6 +404,8 @@ namespace elbeNia
                                             Device.BeginInvokeOnMainThread(async () =>
                                             {
                                                 await Utility.PopupAlert("No Payment Method", "Unable to start charging - please add a payment method.", "OK", true);
+                                                this.processing = false;
+                                                zxing.IsAnalyzing = true;
                                             });
                                         }
                                     }
@@ -409,6 +423,7 @@ namespace elbeNia
                                             {
                                                 processing = false;
                                                 zxing.IsScanning = true;
+                                                zxing.IsAnalyzing = true;
 
                                                 MessagingCenter.Unsubscribe<App>((App)Xamarin.Forms.Application.Current, "ConfirmChargeClosed");
                                             });
@@ -424,6 +439,7 @@ namespace elbeNia
                                         // codes scanned while the alert is showing are still
                                         // ignored.
                                         this.processing = false;
+                                        zxing.IsAnalyzing = true;
                                     });
                                 }
                                 else if (thisCharger.getStatusCode() == 3)
@@ -432,6 +448,7 @@ namespace elbeNia
                                     {
                                         await Utility.PopupAlert("Charge Point In Use", "The selected charge point has been confirmed by another user", "OK", true);
                                         this.processing = false;
+                                        zxing.IsAnalyzing = true;
                                     });
                                 }
                                 else
@@ -440,6 +457,7 @@ namespace elbeNia
                                     {
                                         await Utility.PopupAlert("Charge Point Offline", "This charge point is currently offline. If your car is connected, please check this app later and confirm charge when it is back online. Your charge session will be free until this point.", "OK", true);
                                         this.processing = false;
+                                        zxing.IsAnalyzing = true;
                                     });
                                 }
                             }
@@ -454,9 +472,10 @@ namespace elbeNia
                                         {
                                             this.processing = false;
                                         });
+                                    zxing.IsAnalyzing = true;
                                 });
                             }
-                        });
+                        }).Unwrap();
                     }
                     else
                     {
@@ -467,6 +486,7 @@ namespace elbeNia
                                  {
                                      this.processing = false;
                                  });
+                            zxing.IsAnalyzing = true;
                         });
                     }
                 } else {
@@ -474,6 +494,7 @@ namespace elbeNia
                     {
                         await Utility.PopupAlert("Smarthome Mini found", "The QR code provided appears to be an EO Smarthome Mini, please download the EO Smarthome app to use this charger", "OK", true);
                         this.processing = false;
+                        zxing.IsAnalyzing = true;
                     });
                 }
             }
@@ -493,6 +514,10 @@ namespace elbeNia
                                 if (t.Result)
                                 {
                                     this.processing = false;
+                                    Device.BeginInvokeOnMainThread(() =>
+                                    {
+                                        zxing.IsAnalyzing = true;
+                                    });
                                 }
                                 else
                                 {
@@ -520,12 +545,14 @@ namespace elbeNia
                              {
                                  this.processing = false;
                              });
+                        zxing.IsAnalyzing = true;
                     });
                 } else {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         await Utility.PopupAlert("Smarthome Mini found", "The QR code provided appears to be an EO Smarthome Mini, please download the EO Smarthome app to use this charger", "OK", true);
                         this.processing = false;
+                        zxing.IsAnalyzing = true;
                     });
                 }
             }

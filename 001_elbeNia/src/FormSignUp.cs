@@ -20,8 +20,10 @@ namespace elbeNia
 
         public FormSignUp()
         {
-            // Reset so every new registration page asks for the terms again before registering.
+            // Reset so every new registration page asks for the terms again before registering,
+            // and starts from empty details, as its entries do.
             App.acceptedTerms = false;
+            details = new UserDetails();
 
             statusText = new StringBinder();
 
@@ -80,10 +82,11 @@ namespace elbeNia
             AbsoluteLayout.SetLayoutBounds(emailEntry, new Rectangle(0.5, 0.3, 0.9, 0.1));
             AbsoluteLayout.SetLayoutFlags(emailEntry, AbsoluteLayoutFlags.All);
             // Setting Text here fires no handler yet, since Username_TextChanged is attached
-            // later; details.email keeps its prior value until the user edits the field.
+            // later, so the shown email is copied into details here.
             if (App.savedEmail != "")
             {
                 emailEntry.Text = App.savedEmail;
+                details.email = App.savedEmail;
             }
             formLayout.Children.Add(emailEntry);
 
@@ -122,7 +125,7 @@ namespace elbeNia
             returnButton = new ImageButton("button_frame.png", T.translate("Return"), new Rectangle(0.06, 0.9, 0.48, 0.14), formLayout);
 
             // Handlers for email and password are attached after the prefill, so
-            // enableButtonsCheck reads whatever is still in the static details.
+            // enableButtonsCheck reads the prefilled email from the details.
             register.Clicked += Register_Clicked;
             emailEntry.TextChanged += Username_TextChanged;
             passEntry.TextChanged += Password_TextChanged;
@@ -283,8 +286,8 @@ namespace elbeNia
 
                         statusText.BoundString = T.translate("Creating Account...");
 
-                        // ContinueWith runs off the UI thread, so page changes are marshalled back
-                        // with BeginInvokeOnMainThread.
+                        // ContinueWith runs off the UI thread, so page and status text changes are
+                        // marshalled back with BeginInvokeOnMainThread.
                         await EoRestController.register(details.firstName, details.lastName, details.email, details.password, details.confirmPassword).ContinueWith(t =>
                         {
                             if (t.Result == "SUCCESS")
@@ -308,13 +311,20 @@ namespace elbeNia
                             }
                             else if (t.Result == "ERROR")
                             {
-                                statusText.BoundString = T.translate("An unknown error occurred");
+                                Device.BeginInvokeOnMainThread(() =>
+                                {
+                                    statusText.BoundString = T.translate("An unknown error occurred");
+                                });
                             }
                             else if (t.Result.Contains("FAILED"))
                             {
                                 // A "FAILED" result is expected to carry the message after a '#';
                                 // the text following the first '#' is shown.
-                                statusText.BoundString = t.Result.Split('#')[1];
+                                string message = t.Result.Split('#')[1];
+                                Device.BeginInvokeOnMainThread(() =>
+                                {
+                                    statusText.BoundString = message;
+                                });
                             }
 
                             // Stops the spinner for every result, including success, before the

@@ -25,8 +25,8 @@ namespace elbeNia
 			public string confirmPassword;
 		}
 		/// <summary>
-		/// Static, so values survive after this page is closed and a new instance starts with
-		/// whatever the last page left behind.
+		/// Static, so values survive after this page is closed; each new instance empties it, as
+		/// its entries start empty.
 		/// </summary>
 		public static UserDetails details;
 		static StringBinder statusText;
@@ -37,6 +37,7 @@ namespace elbeNia
 			// Resetting here means the terms must be accepted again each time the registration
 			// page is built.
 			App.acceptedTerms = false;
+			details = new UserDetails();
 			statusText = new StringBinder();
 			var mainLayout = new AbsoluteLayout()
 			{
@@ -253,9 +254,8 @@ namespace elbeNia
 					{
 						// Start the async registration event
 						statusText.BoundString = T.translate("Creating Account...");
-						// The continuation runs off the UI thread; the status text is set directly
-						// from it, while navigation and the spinner go through
-						// BeginInvokeOnMainThread.
+						// The continuation runs off the UI thread, so the status text, navigation
+						// and the spinner go through BeginInvokeOnMainThread.
 						await EoRestController.register(details.firstName, details.lastName, details.email, details.password, details.confirmPassword).ContinueWith(t =>
 						{
 							// The server result is a string: "SUCCESS", "ERROR", or a text
@@ -279,13 +279,20 @@ namespace elbeNia
 							}
 							else if (t.Result == "ERROR")
 							{
-								statusText.BoundString = T.translate("An unknown error occurred");
+								Device.BeginInvokeOnMainThread(() =>
+								{
+									statusText.BoundString = T.translate("An unknown error occurred");
+								});
 							}
 							else if (t.Result.Contains("FAILED"))
 							{
 								// Takes the part after the first '#', so "FAILED#Email in use"
 								// shows "Email in use"; a result with no '#' throws here.
-								statusText.BoundString = t.Result.Split('#')[1];
+								string message = t.Result.Split('#')[1];
+								Device.BeginInvokeOnMainThread(() =>
+								{
+									statusText.BoundString = message;
+								});
 							}
 							// Runs for every result, including success, so the spinner stops
 							// whatever the outcome.

@@ -84,7 +84,7 @@ namespace elbeNia
 
             addressTown = new Entry
             {
-                Placeholder = T.translate("Address line one"),
+                Placeholder = T.translate("Town"),
                 FontSize = 16,
                 FontFamily = App.ralewayLight,
                 HorizontalTextAlignment = TextAlignment.Start,

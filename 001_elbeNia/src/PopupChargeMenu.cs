@@ -152,16 +152,19 @@ namespace elbeNia
 				"Yes",
 				"No",
 				true
-				).ContinueWith(async t =>
+				).ContinueWith(t =>
 				{
 					// If the user selected yes
 					if (t.Result)
 					{
 						// Logs out before closing the popups.
 						Utility.logout();
-						// The continuation may not run on the UI thread; this call is not
-						// marshalled back the way the alerts in the other handlers are.
-						await Navigation.PopAllPopupAsync(true);
+						// The continuation may not run on the UI thread, so the popups are closed
+						// there, as the alerts in the other handlers are shown.
+						Device.BeginInvokeOnMainThread(async () =>
+						{
+							await Navigation.PopAllPopupAsync(true);
+						});
 					}
 				});
 			});

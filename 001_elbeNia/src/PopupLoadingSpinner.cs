@@ -93,6 +93,12 @@ namespace elbeNia
             // from another thread.
             Device.BeginInvokeOnMainThread(() =>
             {
+                // A close queued twice, by the message and the timer, pops only once.
+                if (!activelyLoading)
+                {
+                    return;
+                }
+
                 // Unsubscribing first keeps a later "LoadingComplete" from popping a different
                 // popup.
                 MessagingCenter.Unsubscribe<App>((App)Application.Current, "LoadingComplete");

@@ -187,14 +187,18 @@ namespace elbeNia
             {
                 // The continuation runs after the user answers; the menu is only closed on "Yes",
                 // and on "No" it stays open.
-                await Utility.PopupYesNo("Sign Out", "Would you like to sign out?", "Yes", "No", true).ContinueWith(async (t) =>
+                await Utility.PopupYesNo("Sign Out", "Would you like to sign out?", "Yes", "No", true).ContinueWith((t) =>
                 {
                     if (t.Result == true)
                     {
                         // Logout runs before the popups are removed, so the session is cleared
-                        // even if closing the popups fails.
+                        // even if closing the popups fails. The continuation may not run on the
+                        // UI thread, so the popups are closed there.
                         Utility.logout();
-                        await Navigation.PopAllPopupAsync(true);
+                        Device.BeginInvokeOnMainThread(async () =>
+                        {
+                            await Navigation.PopAllPopupAsync(true);
+                        });
                     }
                 });
             });            

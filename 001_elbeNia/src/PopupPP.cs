@@ -118,7 +118,11 @@ namespace elbeNia
             Device.BeginInvokeOnMainThread(() =>
             {
                 decline.enable();
-                accept.enable();
+                // A page that failed to load can only be declined.
+                if (e.Result == WebNavigationResult.Success)
+                {
+                    accept.enable();
+                }
 
                 AbsoluteLayout.SetLayoutBounds(agreement, new Rectangle(0.5, 0.44, 0.96, 0.76)); 
 

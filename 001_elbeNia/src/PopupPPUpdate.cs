@@ -116,7 +116,11 @@ namespace elbeNia
             Device.BeginInvokeOnMainThread(() =>
             {
                 decline.enable();
-                accept.enable();
+                // A page that failed to load can only be declined.
+                if (e.Result == WebNavigationResult.Success)
+                {
+                    accept.enable();
+                }
 
                 // Shows the web view between the title, which uses the top 0.16, and the buttons
                 // at the bottom.

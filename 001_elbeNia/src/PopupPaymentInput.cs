@@ -440,11 +440,11 @@ namespace elbeNia
 			}
 
 			// Each of the four boxes must hold exactly 4 characters, giving the 16 digits the
-			// message asks for.
-			if ((cardOne.Text != null && cardOne.Text.Length != 4)||
-			    (cardTwo.Text != null && cardTwo.Text.Length != 4)||
-			    (cardThree.Text != null && cardThree.Text.Length != 4)||
-			    (cardFour.Text != null && cardFour.Text.Length != 4))
+			// message asks for; an empty box fails too.
+			if ((cardOne.Text == null || cardOne.Text.Length != 4)||
+			    (cardTwo.Text == null || cardTwo.Text.Length != 4)||
+			    (cardThree.Text == null || cardThree.Text.Length != 4)||
+			    (cardFour.Text == null || cardFour.Text.Length != 4))
 			{
 				Device.BeginInvokeOnMainThread (async () =>
 					{

@@ -6,7 +6,8 @@ using System;
 namespace elbeNia
 {
 	/// <summary>
-	/// Terms popup. Accept and Decline stay disabled until the web page first finishes navigating.
+	/// Terms popup. Accept and Decline stay disabled until the web page first finishes navigating,
+	/// and Accept stays so when the page failed to load.
 	/// </summary>
 	class PopupTandC : PopupPage
 	{
@@ -93,7 +94,10 @@ namespace elbeNia
 			// UI.
 			Device.BeginInvokeOnMainThread (() => {
 				decline.enable ();
-				accept.enable ();
+				// A page that failed to load can only be declined.
+				if (e.Result == WebNavigationResult.Success) {
+					accept.enable ();
+				}
 
 				AbsoluteLayout.SetLayoutBounds (agreement, new Rectangle (0.5, 0.44, 0.96, 0.76));
 				this.Content = frameContainer;

@@ -19,11 +19,13 @@ namespace elbeNia.Droid
 		public bool checkConnection()
 		{
 			Java.Lang.Runtime runtime = Java.Lang.Runtime.GetRuntime();
+			Java.Lang.Process ping = null;
 			try
 			{
 				// Exit code 0 means a reply arrived; WaitFor blocks the calling thread until ping
 				// ends.
-				if (runtime.Exec("/system/bin/ping -c 1 8.8.8.8").WaitFor() == 0)
+				ping = runtime.Exec("/system/bin/ping -c 1 8.8.8.8");
+				if (ping.WaitFor() == 0)
 				{
 					return true;
 				}
@@ -39,6 +41,11 @@ namespace elbeNia.Droid
 			catch (Java.Lang.Exception x)
 			{
 				x.PrintStackTrace();
+			}
+			finally
+			{
+				// Ends the process and closes its streams.
+				ping?.Destroy();
 			}
 			// Reached when ping fails, times out or throws.
 			Context context = global::Android.App.Application.Context;

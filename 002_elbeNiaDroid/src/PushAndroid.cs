@@ -29,7 +29,8 @@ namespace elbeNia.Droid
 		{
 			try
 			{
-				// Repeated calls add the same address again; tags is never cleared here.
+				// Only the signed-in user's address is kept, so an earlier user's pushes stop.
+				PushService.tags.Clear();
 				PushService.tags.Add(email);
 				// Check to ensure everything's set up right
 				GcmClient.CheckDevice(MainActivity.instance);
@@ -191,6 +192,7 @@ namespace elbeNia.Droid
 					.SetBigContentTitle(title)
 					.BigText(desc)
 					.SetSummaryText(desc))
+					.SetContentTitle(title)
 					.SetContentText(desc)
 					.SetSmallIcon(17301647);
 				Notification notification = builder.Build();
@@ -201,7 +203,7 @@ namespace elbeNia.Droid
 				notification.Sound = Android.Media.RingtoneManager.GetDefaultUri(Android.Media.RingtoneType.Notification);
 				// AutoCancel removes the notification once tapped, which opens MainActivity.
 				notification.Flags = NotificationFlags.AutoCancel;
-				notification.SetLatestEventInfo(this, title, desc, PendingIntent.GetActivity(this, 0, uiIntent, 0));
+				notification.ContentIntent = PendingIntent.GetActivity(this, 0, uiIntent, 0);
 
 
 				notificationManager.Notify(1, notification);
@@ -219,7 +221,7 @@ namespace elbeNia.Droid
 
 		/// <summary>
 		/// Posted to the UI thread because this runs on the service thread; needs
-		/// MainActivity.instance to be set.
+		/// MainActivity.instance to be set. An activity destroyed by then shows no dialog.
 		/// </summary>
 		protected void dialogNotify(string title, string message)
 		{
@@ -227,6 +229,10 @@ namespace elbeNia.Droid
 			{
 				MainActivity.instance.RunOnUiThread(() =>
 				{
+					if (MainActivity.instance.IsDestroyed)
+					{
+						return;
+					}
 					Android.App.AlertDialog.Builder alert = new Android.App.AlertDialog.Builder(MainActivity.instance);
 					Android.App.AlertDialog alertD = alert.Create();
 					alertD.SetTitle(title);

@@ -47,9 +47,12 @@ namespace elbeNia.Droid
 
 					var myCustomer = new StripeCustomerCreateOptions();
 					var tok = await getCardToken(card);
+					// A failed tokenization creates no customer, which would have no card.
+					if (tok == null)
+					{
+						return custID;
+					}
 					myCustomer.Email = uInfo.Email;
-					// A null token from a failed tokenization is still sent, so Stripe rejects the
-					// request and the catch yields null.
 					myCustomer.SourceToken = tok;
 
 					var customerService = new StripeCustomerService();

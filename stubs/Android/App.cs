@@ -51,6 +51,9 @@ namespace Android.App
 
     public class Activity : ContextWrapper
     {
+        /// <summary>True once Android has destroyed the activity; the app's process lives on.</summary>
+        public bool IsDestroyed { get; internal set; }
+
         protected internal virtual void OnCreate(Bundle savedInstanceState)
         {
         }
@@ -93,6 +96,7 @@ namespace Android.App
         readonly List<KeyValuePair<string, EventHandler<DialogClickEventArgs>>> buttons =
             new List<KeyValuePair<string, EventHandler<DialogClickEventArgs>>>();
         string title, message;
+        Context context;
         PhoneDialog shown;
 
         AlertDialog()
@@ -106,8 +110,11 @@ namespace Android.App
         public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) =>
             buttons.Add(new KeyValuePair<string, EventHandler<DialogClickEventArgs>>(text, handler));
 
+        /// <summary>A destroyed activity has no window left to show the dialog in.</summary>
         public void Show()
         {
+            if (context is Activity activity && activity.IsDestroyed)
+                throw new Android.Views.WindowManagerBadTokenException("Unable to add window -- token null is not valid; is your activity running?");
             shown = new PhoneDialog(title, message, buttons.Select(b => b.Key), i =>
             {
                 if (i >= 0)
@@ -125,9 +132,11 @@ namespace Android.App
         public class Builder : Java.Lang.Object
         {
             string title, message;
+            readonly Context context;
 
             public Builder(Context context)
             {
+                this.context = context;
             }
 
             public Builder SetTitle(string title)
@@ -142,7 +151,7 @@ namespace Android.App
                 return this;
             }
 
-            public AlertDialog Create() => new AlertDialog { title = title, message = message };
+            public AlertDialog Create() => new AlertDialog { title = title, message = message, context = context };
         }
     }
 
@@ -161,17 +170,11 @@ namespace Android.App
         public Java.Lang.ICharSequence TickerText { get; set; }
         public Android.Net.Uri Sound { get; set; }
         public NotificationFlags Flags { get; set; }
-
-        [Obsolete("deprecated")]
-        public void SetLatestEventInfo(Context context, string contentTitle, string contentText, PendingIntent contentIntent)
-        {
-            Title = contentTitle;
-            Text = contentText;
-        }
+        public PendingIntent ContentIntent { get; set; }
 
         public class Builder : Java.Lang.Object
         {
-            string contentText;
+            string contentTitle, contentText;
             Style style;
 
             public Builder(Context context)
@@ -181,6 +184,12 @@ namespace Android.App
             public Builder SetStyle(Style style)
             {
                 this.style = style;
+                return this;
+            }
+
+            public Builder SetContentTitle(string title)
+            {
+                contentTitle = title;
                 return this;
             }
 
@@ -195,7 +204,7 @@ namespace Android.App
             public Notification Build()
             {
                 var big = style as BigTextStyle;
-                return new Notification { Title = big?.Title, Text = big?.Text ?? contentText };
+                return new Notification { Title = big?.Title ?? contentTitle, Text = big?.Text ?? contentText };
             }
         }
 
@@ -341,6 +350,13 @@ namespace Android.Views
     public enum SoftInput
     {
         AdjustPan = 32
+    }
+
+    public class WindowManagerBadTokenException : Java.Lang.RuntimeException
+    {
+        public WindowManagerBadTokenException(string message) : base(message)
+        {
+        }
     }
 }
 

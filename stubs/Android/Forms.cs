@@ -48,8 +48,9 @@ namespace Xamarin.Forms.Platform.Android
     }
 
     /// <summary>
-    /// Shows Application.MainPage, answers Page.DisplayAlert with a phone dialog and lets each shown
-    /// WebView fail its first navigation, there being no web here.
+    /// Shows Application.MainPage, answers Page.DisplayAlert with a phone dialog and ends each shown
+    /// WebView's first navigation: loaded while the phone's network is on (no page is fetched, there
+    /// being no web here), failed while it is off.
     /// </summary>
     sealed class PhonePlatform
     {
@@ -103,7 +104,7 @@ namespace Xamarin.Forms.Platform.Android
             page.SendAppearing();
         }
 
-        /// <summary>Raises Navigated (failed) once on each WebView now on screen.</summary>
+        /// <summary>Raises Navigated once on each WebView now on screen.</summary>
         internal void NavigateNewWebViews()
         {
             try
@@ -115,8 +116,9 @@ namespace Xamarin.Forms.Platform.Android
                         continue;
                     navigated.Add(web, null);
                     string url = (web.Source as UrlWebViewSource)?.Url ?? (web.Source as HtmlWebViewSource)?.BaseUrl;
+                    var result = PhoneState.NetworkOn ? WebNavigationResult.Success : WebNavigationResult.Failure;
                     PhoneState.Ui.Post(() => web.SendNavigated(
-                        new WebNavigatedEventArgs(WebNavigationEvent.NewPage, web.Source, url, WebNavigationResult.Failure)));
+                        new WebNavigatedEventArgs(WebNavigationEvent.NewPage, web.Source, url, result)));
                 }
             }
             catch (InvalidOperationException)

@@ -238,6 +238,14 @@ namespace Java.Lang
             process.WaitForExit();
             return process.ExitCode;
         }
+
+        /// <summary>Ends the program if it still runs and closes its streams.</summary>
+        public void Destroy()
+        {
+            if (!process.HasExited)
+                process.Kill();
+            process.Dispose();
+        }
     }
 }
 

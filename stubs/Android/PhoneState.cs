@@ -236,6 +236,16 @@ namespace StandIn
             return activity;
         }
 
+        /// <summary>
+        /// The user leaves the app with Back: Android destroys the activity, while the process with
+        /// its services and timers lives on.
+        /// </summary>
+        public static void CloseActivity()
+        {
+            var activity = LaunchedActivity;
+            Ui.Post(() => activity.IsDestroyed = true);
+        }
+
         /// <summary>A push message arrives for the app's Gcm service.</summary>
         public static Task DeliverPush(Android.Content.Intent intent) => Gcm.Client.GcmClient.Deliver(intent);
 

@@ -14,6 +14,9 @@ namespace Gcm.Client
 {
     public static class GcmClient
     {
+        /// <summary>Like GCM's for one app install, the phone's registration id stays the same.</summary>
+        static readonly string registrationId = "APA91b" + Guid.NewGuid().ToString("N");
+
         public static void CheckDevice(Context context)
         {
         }
@@ -25,7 +28,6 @@ namespace Gcm.Client
         public static void Register(Context context, params string[] senderIds)
         {
             var service = CreateService();
-            string registrationId = "APA91b" + Guid.NewGuid().ToString("N");
             PhoneState.RunInBackground(() => service.OnRegistered(context, registrationId));
         }
 

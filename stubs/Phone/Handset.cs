@@ -126,6 +126,9 @@ namespace Phone
                     SetCulture(rest.Trim());
                     PhoneState.Ui.Post(() => Thread.CurrentThread.CurrentUICulture = culture);
                     return null;
+                case "close":
+                    PhoneState.CloseActivity();
+                    return null;
                 case "back":
                     var dialog = PhoneState.Dialogs.LastOrDefault();
                     if (dialog == null)
@@ -319,8 +322,13 @@ namespace Phone
             return null;
         }
 
+        /// <summary>Once the activity is destroyed, none of the app's pages is on screen.</summary>
+        static bool Closed => PhoneState.LaunchedActivity?.IsDestroyed == true;
+
         static IEnumerable<Page> Layers()
         {
+            if (Closed)
+                yield break;
             var page = Application.Current?.MainPage;
             if (page != null)
                 yield return page;
@@ -384,9 +392,9 @@ namespace Phone
                 lines.Add("opened: " + uri);
 
             var dialogs = PhoneState.Dialogs;
-            var popups = PopupNavigation.Instance.PopupStack;
-            var page = Application.Current?.MainPage;
-            lines.Add("== " + (page == null ? "(no page)" : page.GetType().Name) + " ==");
+            var popups = Closed ? new Rg.Plugins.Popup.Pages.PopupPage[0] : PopupNavigation.Instance.PopupStack;
+            var page = Closed ? null : Application.Current?.MainPage;
+            lines.Add("== " + (Closed ? "(app closed)" : page == null ? "(no page)" : page.GetType().Name) + " ==");
             if (page != null)
                 Walk(page, dialogs.Count == 0 && popups.Count == 0, true, lines, targets);
             for (int i = 0; i < popups.Count; i++)

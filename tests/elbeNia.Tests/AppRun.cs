@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -25,6 +26,7 @@ namespace elbeNia.Tests
         public readonly string Storage = Path.Combine(Path.GetTempPath(), "elbeNia-tests", Guid.NewGuid().ToString("N"));
         public string Screen;
         object phone;
+        PhoneProcess process;
 
         public AppRun(string language = "en")
         {
@@ -51,7 +53,7 @@ namespace elbeNia.Tests
         public string Start(string language = "en")
         {
             Stop();
-            var process = new PhoneProcess();
+            process = new PhoneProcess();
             Type handset = process.LoadFromAssemblyName(new AssemblyName("Phone")).GetType("Phone.Handset");
             phone = Activator.CreateInstance(handset, Storage, language);
             return Screen = (string)handset.GetMethod("Start").Invoke(phone, null);
@@ -85,6 +87,13 @@ namespace elbeNia.Tests
             Type("Driver Email", email);
             Type("Password", password);
             return Do("tap Sign In");
+        }
+
+        /// <summary>The tags of each push registration that the phone's hub holds.</summary>
+        public string[][] PushTags()
+        {
+            Type hub = process.LoadFromAssemblyName(new AssemblyName("Android")).GetType("WindowsAzure.Messaging.NotificationHub");
+            return ((IEnumerable<KeyValuePair<string, string[]>>)hub.GetProperty("Registrations").GetValue(null)).Select(r => r.Value).ToArray();
         }
 
         /// <summary>The last link the server mailed.</summary>

@@ -15,23 +15,19 @@ namespace elbeNia.Tests
             return client.GetStringAsync(link).Result;
         }
 
-        /// <summary>Fills the card popup; the boxes follow the description entry in screen order.</summary>
+        /// <summary>
+        /// Fills the card popup; the boxes follow the description entry in screen order, and a
+        /// short number leaves the last boxes untouched.
+        /// </summary>
         static void EnterCard(AppRun run, string month, string number = "4242424242424242")
         {
             int first = run.Number("Enter a memorable name");
             run.Do("type " + first + " Holiday Card", "type " + (first + 1) + " Dana Driver");
-            for (int box = 0; box < 4; box++)
+            for (int box = 0; box < number.Length / 4; box++)
             {
                 run.Do("type " + (first + 2 + box) + " " + number.Substring(box * 4, 4));
             }
             run.Do("type " + (first + 6) + " " + month, "type " + (first + 7) + " 30", "type " + (first + 8) + " 123");
-        }
-
-        /// <summary>Opens a fresh scan page and shows the camera a code.</summary>
-        static string Scan(AppRun run, string code)
-        {
-            run.Do("tap Find on Map", "tap Back");
-            return run.Do("scan " + code);
         }
 
         [Fact]
@@ -86,10 +82,11 @@ namespace elbeNia.Tests
         public void RegisterWithTermsAndPrivacyThenVerifyAndSignIn()
         {
             using var run = new AppRun();
-            run.Do("tap Register");
+            // The email typed for sign-in carries over to registration.
+            run.Type("Driver Email", "nora@example.org");
+            Assert.Contains("[Email: nora@example.org]", run.Do("tap Register"));
             run.Type("First Name", "Nora");
             run.Type("Last Name", "New");
-            run.Type("Email", "nora@example.org");
             run.Type("Password", "Charge123");
             run.Type("Confirm Password", "Charge123");
             Assert.Contains("== popup PopupTandC ==", run.Do("tap Register"));
@@ -122,6 +119,12 @@ namespace elbeNia.Tests
             run.Type("Confirm Password", "Abcdefg1");
             run.Do("tap Register", "tap Accept", "tap Accept");
             Assert.Contains("An account with this email address already exists", run.Screen);
+
+            // A new registration page starts empty, whatever the last one held.
+            run.Do("tap Return", "tap Register");
+            run.Type("Email", "lee@example.org");
+            run.Type("Password", "Abcdefg1");
+            Assert.Contains("Please enter your first name", run.Do("tap Register"));
 
             run.Do("network off");
             Assert.Contains("No internet connection detected", run.Do("tap Register"));
@@ -158,6 +161,14 @@ namespace elbeNia.Tests
         public void UpdatedTermsAndPrivacyPolicyAcceptedAfterSignIn()
         {
             using var run = new AppRun();
+            Assert.Contains("== popup PopupTandCUpdate ==", run.SignIn("olddriver@example.org"));
+
+            // A policy that could not load can only be declined, which signs out.
+            run.Do("network off");
+            Assert.Contains("<Accept> (disabled)", run.Do("tap Accept"));
+            Assert.Contains("you must agree to the updated Privacy Policy", run.Do("tap Decline"));
+            run.Do("tap Ok", "network on");
+
             Assert.Contains("== popup PopupTandCUpdate ==", run.SignIn("olddriver@example.org"));
             Assert.Contains("== popup PopupPPUpdate ==", run.Do("tap Accept"));
             Assert.DoesNotContain("== popup", run.Do("tap Accept"));
@@ -198,18 +209,24 @@ namespace elbeNia.Tests
         public void ScanningChargersThatCannotStart()
         {
             using var run = new AppRun();
-            run.SignIn("driver@example.org");
+            Assert.Contains("No Payment Details", run.SignIn("nocard@example.org"));
+            run.Do("tap No");
+            Assert.Contains("You do not have a valid payment method on record", run.Do("scan CP100601"));
+            Assert.Contains("Unable to start charging - please add a payment method.", run.Do("tap No"));
+            run.Do("tap OK");
+
+            // The camera reads again after each answer.
             Assert.Contains("No Charger Connected", run.Do("scan CP100102"));
             run.Do("tap OK");
-            Assert.Contains("Charge Point In Use", Scan(run, "CP100202"));
+            Assert.Contains("Charge Point In Use", run.Do("scan CP100202"));
             run.Do("tap OK");
-            Assert.Contains("Charge Point Offline", Scan(run, "https://charge.example/cp/CP100302"));
+            Assert.Contains("Charge Point Offline", run.Do("scan https://charge.example/cp/CP100302"));
             run.Do("tap OK");
-            Assert.Contains("Smarthome Mini found", Scan(run, "SM200001"));
+            Assert.Contains("Smarthome Mini found", run.Do("scan SM200001"));
             run.Do("tap OK");
-            Assert.Contains("Invalid Code", Scan(run, "CP999999"));
+            Assert.Contains("Invalid Code", run.Do("scan CP999999"));
             run.Do("tap OK");
-            Assert.Contains("Invalid Code", Scan(run, "hello"));
+            Assert.Contains("Invalid Code", run.Do("scan hello"));
         }
 
         [Fact]
@@ -256,7 +273,9 @@ namespace elbeNia.Tests
             run.Do("tap OK");
             Assert.Contains("{}: 01:30", run.Do("pick " + run.Number("") + " 01:30"));
             Assert.Contains("This session will last 01:30 hours and cost up to £2.25", run.Do("tap Continue"));
-            Assert.Contains("== FormActiveCharging ==", run.Do("tap Confirm"));
+            string active = run.Do("tap Confirm");
+            Assert.Contains("== FormActiveCharging ==", active);
+            Assert.Contains("Charge for specified time", active);
         }
 
         [Fact]
@@ -265,13 +284,19 @@ namespace elbeNia.Tests
             using var run = new AppRun();
             run.SignIn("driver@example.org");
             run.Do("tap Find on Map");
-            run.Type("QR code or search location", "CP100301");
+            run.Type("QR code or search location", "CP100601");
 
-            // The site bills another payment account, for which the driver has no card yet.
+            // An hourly site with no minimum payment bills another payment account, for which the
+            // driver has no card yet.
             Assert.Contains("You do not have a valid payment method on record for charge points in this region.", run.Do("tap Search", "tap Charge Options"));
             run.Do("tap Yes");
             EnterCard(run, "12");
-            string options = run.Do("tap Confirm", "tap Ok");
+            Assert.Contains("kr 20.00", run.Do("tap Confirm", "tap Ok"));
+            Assert.DoesNotContain("<Continue> (disabled)", run.Screen);
+
+            run.Do("tap Cancel");
+            run.Type("QR code or search location", "CP100301");
+            string options = run.Do("tap Search", "tap Charge Options");
             Assert.Contains("kr 0.35", options);
             Assert.Contains("<Continue>", options);
             Assert.DoesNotContain("<Continue> (disabled)", options);
@@ -292,6 +317,14 @@ namespace elbeNia.Tests
             Assert.Contains("{}: - (16 items)", interval);
             run.Do("pick " + run.Number("") + " 01:00");
             Assert.Contains("cost up to £4.00", run.Do("tap Continue"));
+
+            // A first hour free, hourly or by interval: no minimum length.
+            run.Do("tap Cancel", "tap Cancel");
+            run.Type("QR code or search location", "CP100701");
+            Assert.Contains("{}: - (60 items)", run.Do("tap Search", "tap Charge Options"));
+            run.Do("tap Cancel");
+            run.Type("QR code or search location", "CP100801");
+            Assert.Contains("{}: - (16 items)", run.Do("tap Search", "tap Charge Options"));
         }
 
         [Fact]
@@ -328,6 +361,11 @@ namespace elbeNia.Tests
             string signedOut = run.Do("tap Yes");
             Assert.Contains("== FormSignIn ==", signedOut);
             Assert.DoesNotContain("== popup", signedOut);
+
+            // The next user's pushes, and no longer the last one's, reach the phone.
+            run.SignIn("demo@example.org");
+            Assert.Equal(new[] { "demo@example.org" }, Assert.Single(run.PushTags()));
+            run.Do("tap settings.png", "tap Sign Out", "tap Yes");
             Assert.Contains("== FormSignIn ==", run.Start());
         }
 
@@ -355,6 +393,9 @@ namespace elbeNia.Tests
             Assert.Contains("Work Visa - Expiry 12/30 (1 items)", account);
 
             run.Do("tap Add New");
+            EnterCard(run, "11", "424242424242");
+            Assert.Contains("Please enter a valid 16 digit card number", run.Do("tap Confirm"));
+            run.Do("tap Ok");
             EnterCard(run, "13");
             Assert.Contains("Please enter a valid expiry month (MM)", run.Do("tap Confirm"));
             run.Do("tap Ok");
@@ -397,6 +438,12 @@ namespace elbeNia.Tests
             run.Do("push title");
             string log = File.ReadAllText(Path.Combine(run.Storage, "sdcard", "Download", "pushError.txt"));
             Assert.Contains("OnMessage", log);
+
+            // Once the app is closed a message only notifies.
+            run.Do("close");
+            string closed = run.Do("push title=Unplugged message=Session ended");
+            Assert.Contains("notification: Unplugged | Session ended", closed);
+            Assert.DoesNotContain("== dialog ==", closed);
         }
 
         [Fact]

@@ -41,8 +41,12 @@ namespace elbeNia.Tests
             Assert.True(power.cheapRate);
             Assert.Equal("00101", power.getOptions());
 
-            // Codes without the power flag, or too short, read as a plain charge.
-            Assert.Equal("Just Charge", new BelvaRen(new SessionModel { PaymetnOpts = "01000" }).type);
+            // A time limit keeps its type, off-peak flag and length in seconds; a code too short
+            // reads as a plain charge.
+            var time = new BelvaRen(new SessionModel { PaymetnOpts = "01001", PiTime = "1000", UATime = "6400" });
+            Assert.Equal("Limit Time", time.type);
+            Assert.Equal(5400, time.value);
+            Assert.True(time.cheapRate);
             Assert.Equal("10000", new BelvaRen(new SessionModel { PaymetnOpts = "1" }).PayOpts);
         }
 
