@@ -169,20 +169,20 @@ namespace elbeNia
         /// The user's active session; type "SESSION404" when there is none, null when the server
         /// cannot be reached.
         /// </summary>
-        public static async Task<BelvaRen> mySession()
+        public static async Task<EoSession> mySession()
         {
             try
             {
                 HttpResponseMessage response = await App.client.GetAsync("api/session");
                 if (response.StatusCode == HttpStatusCode.NotFound)
                 {
-                    return new BelvaRen(null, null, "SESSION404", false, 0);
+                    return new EoSession(null, null, "SESSION404", false, 0);
                 }
                 if (!response.IsSuccessStatusCode)
                 {
                     return null;
                 }
-                return new BelvaRen(JsonConvert.DeserializeObject<SessionModel>(await response.Content.ReadAsStringAsync()));
+                return new EoSession(JsonConvert.DeserializeObject<SessionModel>(await response.Content.ReadAsStringAsync()));
             }
             catch (Exception)
             {
@@ -210,10 +210,10 @@ namespace elbeNia
             return call(HttpMethod.Post, "api/session/unlock", null);
         }
 
-        public static async Task<List<BelvaRen>> newSessionHistory()
+        public static async Task<List<EoSession>> newSessionHistory()
         {
             List<SearchModel> history = await get<List<SearchModel>>("api/history");
-            return history?.Select(model => new BelvaRen(model)).ToList();
+            return history?.Select(model => new EoSession(model)).ToList();
         }
 
         public static Task<QRCode> checkQR(string serial)

@@ -11,13 +11,13 @@ namespace elbeNia
     /// </summary>
     class FormActiveCharging : ContentPage
     {
-        BelvaRen session;
+        EoSession session;
         AbsoluteLayout formLayout;
         StackLayout details;
         ContentView heading;
         StringBinder statusText, startText, powerText, costText, summaryText, updatedText;
 
-        public FormActiveCharging(BelvaRen sessionIn)
+        public FormActiveCharging(EoSession sessionIn)
         {
             session = sessionIn;
 
@@ -130,7 +130,7 @@ namespace elbeNia
 
         async Task Refresh()
         {
-            BelvaRen latest = await EoRestController.mySession();
+            EoSession latest = await EoRestController.mySession();
             // Unreachable server: the last values stay on screen.
             if (latest == null)
             {

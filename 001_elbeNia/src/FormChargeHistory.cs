@@ -91,7 +91,7 @@ namespace elbeNia
                     // written after the loop once every session has been summed.
                     for (int i = 0; i < t.Result.Count; i++)
                     {
-                        BelvaRen session = t.Result[i];
+                        EoSession session = t.Result[i];
                         // One auto row is added per session on top of the two made earlier, so
                         // with 3 sessions the grid has 5 row definitions, rows 1 to 3 are filled
                         // and the last stays empty.

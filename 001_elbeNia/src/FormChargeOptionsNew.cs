@@ -728,7 +728,7 @@ namespace elbeNia {
 			}
 			// Nothing is started here; the popup receives the session with the chosen option and
 			// duration.
-			var popupConfirm = new PopupConfirmChargeNew(new BelvaRen(site, charger, chgOption, false, duration));
+			var popupConfirm = new PopupConfirmChargeNew(new EoSession(site, charger, chgOption, false, duration));
 			await Navigation.PushPopupAsync(popupConfirm);
 		}
 

@@ -378,7 +378,7 @@ namespace elbeNia
                                         {
                                             Device.BeginInvokeOnMainThread(async () =>
                                             {
-                                                BelvaRen session = new BelvaRen(thisSite, thisCharger, "Just Charge", false, 0);
+                                                EoSession session = new EoSession(thisSite, thisCharger, "Just Charge", false, 0);
                                                 PopupConfirmChargeNew charge = new PopupConfirmChargeNew(session);
                                                 await Navigation.PushPopupAsync(charge);
 
@@ -413,7 +413,7 @@ namespace elbeNia
                                     {
                                         Device.BeginInvokeOnMainThread(async () =>
                                         {
-                                            BelvaRen session = new BelvaRen(thisSite, thisCharger, "Just Charge", false, 0);
+                                            EoSession session = new EoSession(thisSite, thisCharger, "Just Charge", false, 0);
                                             PopupConfirmChargeNew charge = new PopupConfirmChargeNew(session);
                                             await Navigation.PushPopupAsync(charge);
 

@@ -277,7 +277,7 @@ namespace elbeNia
                     // lookup decides the next page.
                     await Utility.CheckUserPayMethods(this.Navigation); // Check pay methods
                     await EoRestController.updateRegion(Utility.GetLanguageCode()); // Update region
-                    BelvaRen mySesh = await EoRestController.mySession(); // Check for active sessions                
+                    EoSession mySesh = await EoRestController.mySession(); // Check for active sessions                
 
                     // A null result or type "SESSION404" both mean no active session.
                     if (mySesh == null || mySesh.type == "SESSION404") // No active session                

@@ -50,7 +50,7 @@ namespace elbeNia
                 {
                     await Utility.CheckUserPayMethods(Navigation);
                     await EoRestController.updateRegion(Utility.GetLanguageCode());
-                    BelvaRen mySesh = await EoRestController.mySession();
+                    EoSession mySesh = await EoRestController.mySession();
 
                     if (mySesh == null || mySesh.type == "SESSION404")
                     {

@@ -19,11 +19,11 @@ namespace elbeNia
     class PopupConfirmChargeNew : PopupPage
     {
         // Confirm charge overlay. Description. Session type options. Site based + start charge
-        private BelvaRen thisSession;
+        private EoSession thisSession;
         private ImageButton confirmCharge;
         private double rateStep = 0.07;
 
-        public PopupConfirmChargeNew(BelvaRen newSession)
+        public PopupConfirmChargeNew(EoSession newSession)
         {
             thisSession = newSession;                
 

@@ -22,20 +22,20 @@ namespace elbeNia.Tests
             return new EoSite { appPayOpts = appPayOpts, payR1 = payR1, payR3 = payR3, payR4 = payR4, payKWH = payKWH, minPay = minPay, tUnit = tUnit, curID = "GBP" };
         }
 
-        static BelvaRen Running(EoSite site, int minutes, int energyWs = 0)
+        static EoSession Running(EoSite site, int minutes, int energyWs = 0)
         {
-            return new BelvaRen(site, Charger(), "Just Charge", false, 0) { PiTime = Utility.GetUnixTime() - minutes * 60, ESKWH = energyWs };
+            return new EoSession(site, Charger(), "Just Charge", false, 0) { PiTime = Utility.GetUnixTime() - minutes * 60, ESKWH = energyWs };
         }
 
         [Fact]
         public void OptionCodesRoundTripThroughTheSessionModel()
         {
-            Assert.Equal("10000", new BelvaRen(null, null, "Just Charge", false, 0).getOptions());
-            Assert.Equal("01001", new BelvaRen(null, null, "Limit Time", true, 0).getOptions());
-            Assert.Equal("00100", new BelvaRen(null, null, "Limit Power", false, 0).getOptions());
-            Assert.Equal("00011", new BelvaRen(null, null, "Limit Cost", true, 0).getOptions());
+            Assert.Equal("10000", new EoSession(null, null, "Just Charge", false, 0).getOptions());
+            Assert.Equal("01001", new EoSession(null, null, "Limit Time", true, 0).getOptions());
+            Assert.Equal("00100", new EoSession(null, null, "Limit Power", false, 0).getOptions());
+            Assert.Equal("00011", new EoSession(null, null, "Limit Cost", true, 0).getOptions());
 
-            var power = new BelvaRen(new SessionModel { PaymetnOpts = "00101", UATP = "12" });
+            var power = new EoSession(new SessionModel { PaymetnOpts = "00101", UATP = "12" });
             Assert.Equal("Limit Power", power.type);
             Assert.Equal(12, power.value);
             Assert.True(power.cheapRate);
@@ -43,19 +43,19 @@ namespace elbeNia.Tests
 
             // A time limit keeps its type, off-peak flag and length in seconds; a code too short
             // reads as a plain charge.
-            var time = new BelvaRen(new SessionModel { PaymetnOpts = "01001", PiTime = "1000", UATime = "6400" });
+            var time = new EoSession(new SessionModel { PaymetnOpts = "01001", PiTime = "1000", UATime = "6400" });
             Assert.Equal("Limit Time", time.type);
             Assert.Equal(5400, time.value);
             Assert.True(time.cheapRate);
-            Assert.Equal("10000", new BelvaRen(new SessionModel { PaymetnOpts = "1" }).PayOpts);
+            Assert.Equal("10000", new EoSession(new SessionModel { PaymetnOpts = "1" }).PayOpts);
         }
 
         [Fact]
         public void TotalCostHonoursTheMinimumPayment()
         {
-            Assert.Equal(3.00m, new BelvaRen(Site(payR1: 150), null, "Limit Time", false, 7200).getTotalCost());
-            Assert.Equal(5.00m, new BelvaRen(Site(payR1: 150, minPay: 500), null, "Limit Time", false, 7200).getTotalCost());
-            Assert.Equal(0m, new BelvaRen(Site(minPay: 500), null, "Limit Time", false, 7200).getTotalCost());
+            Assert.Equal(3.00m, new EoSession(Site(payR1: 150), null, "Limit Time", false, 7200).getTotalCost());
+            Assert.Equal(5.00m, new EoSession(Site(payR1: 150, minPay: 500), null, "Limit Time", false, 7200).getTotalCost());
+            Assert.Equal(0m, new EoSession(Site(minPay: 500), null, "Limit Time", false, 7200).getTotalCost());
         }
 
         [Fact]
@@ -72,21 +72,21 @@ namespace elbeNia.Tests
             // The minimum payment is the floor.
             Assert.Equal(2.50m, Running(Site(payR1: 120, minPay: 250), 60).getEstCost());
             // No charger known: no estimate.
-            Assert.Equal(0m, new BelvaRen(Site(payR1: 120), null, "Just Charge", false, 0).getEstCost());
+            Assert.Equal(0m, new EoSession(Site(payR1: 120), null, "Just Charge", false, 0).getEstCost());
         }
 
         [Fact]
         public void OptionSummaryAndEnergy()
         {
             App.curSymbols = new Dictionary<string, string> { { "GBP", "£" } };
-            var hourly = new BelvaRen(Site(payR1: 250), Charger(), "Limit Time", false, 5400);
+            var hourly = new EoSession(Site(payR1: 250), Charger(), "Limit Time", false, 5400);
             Assert.Equal("This session will last 01:30 hours and cost up to £3.75", hourly.getOptionSummary());
-            var interval = new BelvaRen(Site("10001", payR1: 250), Charger(), "Limit Time", false, 5400);
+            var interval = new EoSession(Site("10001", payR1: 250), Charger(), "Limit Time", false, 5400);
             Assert.Equal("This session will last 01:30 hours and cost up to £5.00", interval.getOptionSummary());
-            Assert.Equal("", new BelvaRen(Site(), Charger(), "Limit Time", false, 5400).getOptionSummary());
+            Assert.Equal("", new EoSession(Site(), Charger(), "Limit Time", false, 5400).getOptionSummary());
 
-            Assert.Equal(1.00m, new BelvaRen(null, null, "", false, 0) { ESKWH = 3600000 }.getKWH());
-            Assert.Equal(2.5m, new BelvaRen(null, null, "", false, 0) { ESKWH = 9000000 }.getKWH());
+            Assert.Equal(1.00m, new EoSession(null, null, "", false, 0) { ESKWH = 3600000 }.getKWH());
+            Assert.Equal(2.5m, new EoSession(null, null, "", false, 0) { ESKWH = 9000000 }.getKWH());
         }
 
         [Fact]

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace elbeNia
 {
-	public class BelvaRen
+	public class EoSession
 	{
 		public String siteName;
 		public EoSite site;
@@ -38,7 +38,7 @@ namespace elbeNia
 		public int  value;
 		private bool active;
 
-		public BelvaRen (EoSite siteIn, EoCharger chargerIn, String typeIn, bool cheapRateIn, int valueIn)
+		public EoSession (EoSite siteIn, EoCharger chargerIn, String typeIn, bool cheapRateIn, int valueIn)
 		{
 			site = siteIn;
 			if (site != null) {
@@ -55,7 +55,7 @@ namespace elbeNia
 		/// <summary>
 		/// Fields whose text does not parse as an integer keep their default of 0.
 		/// </summary>
-		public BelvaRen (SessionModel model)
+		public EoSession (SessionModel model)
 		{
 			int temp = 0;
 			if (model != null) {
@@ -118,7 +118,7 @@ namespace elbeNia
 			}
 		}
 
-		public BelvaRen (SearchModel model)
+		public EoSession (SearchModel model)
 		{
 			int temp = 0;
 			DateTime tempDate = DateTime.Now;
