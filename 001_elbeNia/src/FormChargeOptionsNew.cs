@@ -141,7 +141,7 @@ namespace elbeNia {
 						// Extra 0.1 leaves room for the parking heading between the energy rate
 						// and the time rates.
 						layoutLocO += 0.1;
-						Label idlePrice = new Label() {
+						Label parkingHeading = new Label() {
 							Text = T.translate("For parking, you will be charged"),
 							TextColor = Color.Gray,
 							FontSize = 17,
@@ -150,16 +150,16 @@ namespace elbeNia {
 							VerticalTextAlignment = TextAlignment.Center,
 							Margin = 10
 						};
-						AbsoluteLayout.SetLayoutBounds(idlePrice, new Rectangle(0.00, layoutLocO, 1.00, 0.12));
-						AbsoluteLayout.SetLayoutFlags(idlePrice, AbsoluteLayoutFlags.All);
-						formLayout.Children.Add(idlePrice);
+						AbsoluteLayout.SetLayoutBounds(parkingHeading, new Rectangle(0.00, layoutLocO, 1.00, 0.12));
+						AbsoluteLayout.SetLayoutFlags(parkingHeading, AbsoluteLayoutFlags.All);
+						formLayout.Children.Add(parkingHeading);
 					}
 					layoutLocO += rateSpacing;
 				}
 
 				// Integer division: payR4 is in minutes, so 150 gives 2 hours and 59 gives 0,
 				// which hides the "first N hours" wording.
-				var iFreeHoursHour = (site.payR4 / 60);
+				var firstHours = (site.payR4 / 60);
 
 				if (site.payR1 > 0 || site.payR4  > 0 ) {
 					String payRatePer1 = "";
@@ -170,8 +170,8 @@ namespace elbeNia {
 						payRatePer1 = String.Format(T.translate("Per {0} minute interval"), (site.tUnit / 60));
 					} else {
 						payRatePer1 = T.translate("Per hour");
-						if (iFreeHoursHour > 0) {
-							payRatePer1 = String.Format(T.translate("Per hour for the first {0} hours"), iFreeHoursHour);
+						if (firstHours > 0) {
+							payRatePer1 = String.Format(T.translate("Per hour for the first {0} hours"), firstHours);
 						}
 					}
 
@@ -207,12 +207,12 @@ namespace elbeNia {
 				if (site.payR4 > 0) {
 					string payRatePer2 = "";
 					if (site.appPayOpts[4] == '1') {
-						payRatePer2 = String.Format(T.translate("Per hour after {0} hours"), iFreeHoursHour);
-						if (iFreeHoursHour > 0) {
-							payRatePer2 = String.Format(T.translate("Per {0} minute interval after {1} hours"), site.tUnit / 60, iFreeHoursHour);
+						payRatePer2 = String.Format(T.translate("Per hour after {0} hours"), firstHours);
+						if (firstHours > 0) {
+							payRatePer2 = String.Format(T.translate("Per {0} minute interval after {1} hours"), site.tUnit / 60, firstHours);
 						}
 					} else {
-						payRatePer2 = String.Format(T.translate("Per hour after {0} hours"), iFreeHoursHour);
+						payRatePer2 = String.Format(T.translate("Per hour after {0} hours"), firstHours);
 					}
 
 					Label payRateR2 = new Label() {
@@ -248,13 +248,13 @@ namespace elbeNia {
 			// above.
 			if (site.appPayOpts[1] == '1' || site.appPayOpts [2] == '1' || site.appPayOpts [4] == '1') {
 
-				BoxView cachMethHeading = new BoxView ();
-				cachMethHeading.Color = Color.Gray;
-				AbsoluteLayout.SetLayoutBounds(cachMethHeading, new Rectangle (0.50, 0.60, 0.95, 0.001));
-				AbsoluteLayout.SetLayoutFlags(cachMethHeading, AbsoluteLayoutFlags.All);
-				formLayout.Children.Add (cachMethHeading);
+				BoxView limitDivider = new BoxView ();
+				limitDivider.Color = Color.Gray;
+				AbsoluteLayout.SetLayoutBounds(limitDivider, new Rectangle (0.50, 0.60, 0.95, 0.001));
+				AbsoluteLayout.SetLayoutFlags(limitDivider, AbsoluteLayoutFlags.All);
+				formLayout.Children.Add (limitDivider);
 
-				Label chooseMethHeading = new Label () {
+				Label limitHeading = new Label () {
 					Text = T.translate("Limit charging by"),
 					TextColor = Color.Gray,
 					FontSize = 17,
@@ -262,9 +262,9 @@ namespace elbeNia {
 					HorizontalTextAlignment = TextAlignment.Start,
 					VerticalTextAlignment = TextAlignment.Center
 				};
-				AbsoluteLayout.SetLayoutBounds(chooseMethHeading, new Rectangle(0.10, 0.66, 0.80, 0.12));
-				AbsoluteLayout.SetLayoutFlags(chooseMethHeading, AbsoluteLayoutFlags.All);
-				formLayout.Children.Add(chooseMethHeading);
+				AbsoluteLayout.SetLayoutBounds(limitHeading, new Rectangle(0.10, 0.66, 0.80, 0.12));
+				AbsoluteLayout.SetLayoutFlags(limitHeading, AbsoluteLayoutFlags.All);
+				formLayout.Children.Add(limitHeading);
 			}
 
 			// Energy limit takes priority; the two time-limit branches below run only when option
@@ -289,7 +289,7 @@ namespace elbeNia {
 				formLayout.Children.Add(meterHeading);
 
 				//kwh unit
-				Label meterTime = new Label () {
+				Label meterUnit = new Label () {
 					Text = T.translate("kWh"),
 					TextColor = Color.Gray,
 					FontSize = 17,
@@ -297,9 +297,9 @@ namespace elbeNia {
 					HorizontalTextAlignment = TextAlignment.End,
 					VerticalTextAlignment = TextAlignment.Center
 				};
-				AbsoluteLayout.SetLayoutBounds(meterTime, new Rectangle (0.95, currentLocOP, 0.4, 0.12));
-				AbsoluteLayout.SetLayoutFlags(meterTime, AbsoluteLayoutFlags.All);
-				formLayout.Children.Add(meterTime);
+				AbsoluteLayout.SetLayoutBounds(meterUnit, new Rectangle (0.95, currentLocOP, 0.4, 0.12));
+				AbsoluteLayout.SetLayoutFlags(meterUnit, AbsoluteLayoutFlags.All);
+				formLayout.Children.Add(meterUnit);
 
 				//kwh picker
 				kwhOptions = new Picker ();
@@ -307,8 +307,8 @@ namespace elbeNia {
 				kwhOptions.VerticalOptions = LayoutOptions.CenterAndExpand;
 
 				// Picker items are 1 through 63 kWh, so SelectedIndex + 1 equals the kWh chosen.
-				for (int iTime = 1; iTime < 64; iTime++) {
-					kwhOptions.Items.Add(iTime.ToString());
+				for (int iKwh = 1; iKwh < 64; iKwh++) {
+					kwhOptions.Items.Add(iKwh.ToString());
 				}
 
 				AbsoluteLayout.SetLayoutBounds(kwhOptions, new Rectangle(0.74, currentLocOP, 0.20, 0.12));
@@ -338,7 +338,7 @@ namespace elbeNia {
 					formLayout.Children.Add(costHeading);
 
 					//currency symbol
-					Label costTime = new Label () {
+					Label currencySymbol = new Label () {
 						Text = Utility.getCurrencySymbol(site.curID),
 						TextColor = Color.Gray,
 						FontSize = 17,
@@ -346,9 +346,9 @@ namespace elbeNia {
 						HorizontalTextAlignment = TextAlignment.End,
 						VerticalTextAlignment = TextAlignment.Center
 					};
-					AbsoluteLayout.SetLayoutBounds(costTime, new Rectangle (0.42, currentLocOP, 0.3, 0.12));
-					AbsoluteLayout.SetLayoutFlags(costTime, AbsoluteLayoutFlags.All);
-					formLayout.Children.Add(costTime);
+					AbsoluteLayout.SetLayoutBounds(currencySymbol, new Rectangle (0.42, currentLocOP, 0.3, 0.12));
+					AbsoluteLayout.SetLayoutFlags(currencySymbol, AbsoluteLayoutFlags.All);
+					formLayout.Children.Add(currencySymbol);
 
 					//cost picker
 					costOptions = new Picker ();
@@ -356,12 +356,11 @@ namespace elbeNia {
 					costOptions.VerticalOptions = LayoutOptions.CenterAndExpand;
 
 					//cost of 1 to 63 kWh
-					for (int iCost = 1; iCost < 64; iCost++) {
+					for (int iKwh = 1; iKwh < 64; iKwh++) {
 						// Cost index i maps to (i + 1) kWh times payKWH, so the cost picker's
 						// index lines up with kwhOptions' index. Example: payKWH 30 gives items
 						// for 30, 60, ... 1890 before formatting.
-						int iTotalKwh = iCost * site.payKWH;
-						costOptions.Items.Add (Utility.formatCurrency(iTotalKwh));
+						costOptions.Items.Add (Utility.formatCurrency(iKwh * site.payKWH));
 					}
 
 					AbsoluteLayout.SetLayoutBounds(costOptions, new Rectangle(0.74, currentLocOP, 0.20, 0.12));

@@ -232,8 +232,8 @@ namespace elbeNia
             ImageButton settingsIcon = new ImageButton("settings.png", "", new Rectangle(0.965, -0.015, 0.1, 0.1), overlay);
             settingsIcon.Clicked += Config_Clicked;
 
-            ImageButton goBackIcon = new ImageButton("button_frame.png", T.translate("Find on Map"), new Rectangle(1.033, 0.075, 0.45, 0.13), overlay);
-            goBackIcon.Clicked += GoBack_Clicked;
+            ImageButton findOnMapButton = new ImageButton("button_frame.png", T.translate("Find on Map"), new Rectangle(1.033, 0.075, 0.45, 0.13), overlay);
+            findOnMapButton.Clicked += FindOnMap_Clicked;
 
             // On iOS the overlay is wrapped and anchored to the bottom at 96.5% height, which
             // leaves a strip free at the top of the screen.
@@ -263,7 +263,7 @@ namespace elbeNia
             await Navigation.PushPopupAsync(cp);
         }
 
-        void GoBack_Clicked(object sender, EventArgs e)
+        void FindOnMap_Clicked(object sender, EventArgs e)
         {
             DisableTorch();
 
@@ -351,12 +351,12 @@ namespace elbeNia
                                 {
                                     // True when all three tariff fields are zero. The site is then
                                     // treated as free and no payment method is looked up.
-                                    bool test = thisSite.payR1 == 0 && thisSite.payR4 == 0 && thisSite.payKWH == 0;
+                                    bool isFree = thisSite.payR1 == 0 && thisSite.payR4 == 0 && thisSite.payKWH == 0;
 
-                                    // A payment method is checked only for free sites or when
-                                    // appPayOpts is exactly "10000". Any other value opens the
-                                    // confirmation without calling checkPayMethod.
-                                    if (test || thisSite.appPayOpts == "10000")
+                                    // Free sites and sites whose appPayOpts is exactly "10000"
+                                    // take the payment-method branch below. Any other value opens
+                                    // the confirmation without calling checkPayMethod.
+                                    if (isFree || thisSite.appPayOpts == "10000")
                                     {
                                         bool isPayMethodAdded = false;
 
@@ -365,16 +365,16 @@ namespace elbeNia
 										// same site object that is passed into the session below.
 										if (App.userInfo.host == thisSite.hid.ToString() && App.userInfo.ufoc == "1")
 										{
-											test = true;
+											isFree = true;
 											thisSite.payR1 = 0;
 										}
 
                                         // The network lookup for a payment method runs only when
                                         // the charge is not free.
-                                        if (!test)
+                                        if (!isFree)
                                             isPayMethodAdded = await Utility.checkPayMethod(thisSite.cpid, thisSite.stid);
 
-                                        if (isPayMethodAdded || test)
+                                        if (isPayMethodAdded || isFree)
                                         {
                                             Device.BeginInvokeOnMainThread(async () =>
                                             {

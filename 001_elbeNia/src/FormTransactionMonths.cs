@@ -134,14 +134,14 @@ namespace elbeNia
 			mainLayout.Children.Add(loadingIndicator);
 
 			// Button for registering using email and password
-			var signInButton = new ImageButton("button_frame.png", T.translate("Register"), new Rectangle(0.94, 0.9, 0.48, 0.14), mainLayout);
-			signInButton.Clicked += Register_Clicked;
+			var registerButton = new ImageButton("button_frame.png", T.translate("Register"), new Rectangle(0.94, 0.9, 0.48, 0.14), mainLayout);
+			registerButton.Clicked += Register_Clicked;
 			// Button to return to login screen
 			new ImageButton("button_frame.png", T.translate("Sign In"), new Rectangle(0.06, 0.9, 0.48, 0.14), mainLayout).Clicked += SignIn_Clicked;
 			
-			// signInButton is added again here after the ImageButton constructor was given
+			// registerButton is added again here after the ImageButton constructor was given
 			// mainLayout.
-			mainLayout.Children.Add(signInButton);
+			mainLayout.Children.Add(registerButton);
 			Utility.AddGradientBar(ref mainLayout);
 			Content = mainLayout;
 		}

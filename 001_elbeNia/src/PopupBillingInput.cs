@@ -28,7 +28,7 @@ namespace elbeNia
                 Padding = 2
             };
 
-            Label index = new Label
+            Label billingHeading = new Label
             {
                 Text = T.translate("Billing Address"),
                 FontSize = 16,
@@ -38,10 +38,10 @@ namespace elbeNia
             };
             // All children use proportional bounds within layoutAbs, so Y values such as .08 and
             // .16 stack the rows at fixed fractions of its height.
-            AbsoluteLayout.SetLayoutBounds(index, new Rectangle(.1, .002, .8, .1));
-            AbsoluteLayout.SetLayoutFlags(index,
+            AbsoluteLayout.SetLayoutBounds(billingHeading, new Rectangle(.1, .002, .8, .1));
+            AbsoluteLayout.SetLayoutFlags(billingHeading,
                 AbsoluteLayoutFlags.All);
-            layoutAbs.Children.Add(index);
+            layoutAbs.Children.Add(billingHeading);
 
             addressLineOne = new Entry
             {
@@ -69,7 +69,7 @@ namespace elbeNia
                 AbsoluteLayoutFlags.All);
             layoutAbs.Children.Add(addressLineTwo);
 
-            Label townIndex = new Label
+            Label townHeading = new Label
             {
                 Text = T.translate("Town"),
                 FontSize = 16,
@@ -77,10 +77,10 @@ namespace elbeNia
                 HorizontalTextAlignment = TextAlignment.Start,
                 VerticalTextAlignment = TextAlignment.Center
             };
-            AbsoluteLayout.SetLayoutBounds(townIndex, new Rectangle(.1, .24, .8, .1));
-            AbsoluteLayout.SetLayoutFlags(townIndex,
+            AbsoluteLayout.SetLayoutBounds(townHeading, new Rectangle(.1, .24, .8, .1));
+            AbsoluteLayout.SetLayoutFlags(townHeading,
                 AbsoluteLayoutFlags.All);
-            layoutAbs.Children.Add(townIndex);
+            layoutAbs.Children.Add(townHeading);
 
             addressTown = new Entry
             {

@@ -37,13 +37,13 @@ namespace elbeNia
 			AbsoluteLayout.SetLayoutFlags(lblTitle, AbsoluteLayoutFlags.All);
 			mainLayout.Children.Add(lblTitle);
 
-			var gradient = new BoxView
+			var divider = new BoxView
 			{
 				Color = Color.Gray
 			};
-			AbsoluteLayout.SetLayoutBounds(gradient, new Rectangle(0.5, 0.16, 0.7, 0.005));
-			AbsoluteLayout.SetLayoutFlags(gradient, AbsoluteLayoutFlags.All);
-			mainLayout.Children.Add(gradient);
+			AbsoluteLayout.SetLayoutBounds(divider, new Rectangle(0.5, 0.16, 0.7, 0.005));
+			AbsoluteLayout.SetLayoutFlags(divider, AbsoluteLayoutFlags.All);
+			mainLayout.Children.Add(divider);
 
 			var unlockCable = new ImageButton("button_frame.png", T.translate("Unlock Cable"), new Rectangle(0.96, 0.98, 0.48, 0.16), mainLayout);
 			unlockCable.Clicked += UnlockCable_Clicked;

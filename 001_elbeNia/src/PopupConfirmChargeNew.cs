@@ -144,10 +144,6 @@ namespace elbeNia
                 }
                 else
                 {
-                    // The session value is read as seconds here, unlike the Limit Power branch,
-                    // where it is read as kWh.
-                    TimeSpan selectedTime = new TimeSpan(0, 0, thisSession.value);
-
                     timeLabel = new Label
                     {
                         Text = T.translate("While connected, you will be charged"),
@@ -172,33 +168,33 @@ namespace elbeNia
                 Grid tariffGrid2 = new Grid();
                 tariffGrid2.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
 
-                string tUnit = "";
+                string rateDescription = "";
                 // Interval wording is used only when the option flag at index 4 is '1' and the
                 // interval is not a full hour. tUnit is divided by 60 to get minutes, so tUnit =
                 // 900 reads as a 15 minute interval. appPayOpts must have at least five characters
                 // or the indexer throws.
                 if (thisSession.site.appPayOpts[4] == '1' && thisSession.site.tUnit != 3600)
                 {
-                    tUnit = String.Format(T.translate("Per {0} minute interval"), thisSession.site.tUnit / 60);
+                    rateDescription = String.Format(T.translate("Per {0} minute interval"), thisSession.site.tUnit / 60);
 
                     if (firstHour > 0)
                     {
-                        tUnit = String.Format(T.translate("Per {0} minute interval for the first {1} hours"), thisSession.site.tUnit / 60, firstHour);
+                        rateDescription = String.Format(T.translate("Per {0} minute interval for the first {1} hours"), thisSession.site.tUnit / 60, firstHour);
                     }
                 }
                 else
                 {
-                    tUnit = T.translate("Per hour");
+                    rateDescription = T.translate("Per hour");
                     if (firstHour > 0)
                     {
-                        tUnit = String.Format(T.translate("Per hour for the first {0} hours"), firstHour);
+                        rateDescription = String.Format(T.translate("Per hour for the first {0} hours"), firstHour);
                     }
                 }
 
                 Label tariff2 = new Label { Text = Utility.getCurrencySymbol(thisSession.site.curID) + Utility.formatCurrency(thisSession.site.payR1), TextColor = Color.Gray, FontSize = 17, FontFamily = App.ralewayLight, HorizontalTextAlignment = TextAlignment.Start, VerticalTextAlignment = TextAlignment.Center };
                 tariffGrid2.Children.Add(tariff2, 1, 4, 0, 1);
 
-                Label tariff2_description = new Label { Text = tUnit, TextColor = Color.Gray, FontSize = 17, FontFamily = App.ralewayLight, HorizontalTextAlignment = TextAlignment.Start, VerticalTextAlignment = TextAlignment.Center };
+                Label tariff2_description = new Label { Text = rateDescription, TextColor = Color.Gray, FontSize = 17, FontFamily = App.ralewayLight, HorizontalTextAlignment = TextAlignment.Start, VerticalTextAlignment = TextAlignment.Center };
                 tariffGrid2.Children.Add(tariff2_description, 4, 12, 0, 1);
 
                 switch (Device.RuntimePlatform)
@@ -218,28 +214,28 @@ namespace elbeNia
                 Grid tariffGrid3 = new Grid();
                 tariffGrid3.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
 
-                string tUnit = "";
+                string rateDescription = "";
                 // The rate after the first hours keeps the interval wording only when firstHour is
                 // above zero. Otherwise it falls back to the per-hour text, which then reads
                 // "after 0 hours".
                 if (thisSession.site.appPayOpts[4] == '1')
                 {
-                    tUnit = String.Format(T.translate("Per hour after {0} hours"), firstHour);
+                    rateDescription = String.Format(T.translate("Per hour after {0} hours"), firstHour);
                     if (firstHour > 0)
                     {
-                        tUnit = String.Format(T.translate("Per {0} minute interval after {1} hours"), thisSession.site.tUnit / 60, firstHour);
+                        rateDescription = String.Format(T.translate("Per {0} minute interval after {1} hours"), thisSession.site.tUnit / 60, firstHour);
                     }
                 }
                 else
                 {
-                    tUnit = String.Format(T.translate("Per hour after {0} hours"), firstHour);
+                    rateDescription = String.Format(T.translate("Per hour after {0} hours"), firstHour);
                 }
 
                 // This grid shows payR3, although it is only added when payR4 is above zero.
                 Label tariff3 = new Label { Text = Utility.getCurrencySymbol(thisSession.site.curID) + Utility.formatCurrency(thisSession.site.payR3), TextColor = Color.Gray, FontSize = 17, FontFamily = App.ralewayLight, HorizontalTextAlignment = TextAlignment.Start, VerticalTextAlignment = TextAlignment.Center };
                 tariffGrid3.Children.Add(tariff3, 1, 4, 0, 1);
 
-                Label tariff3_description = new Label { Text = tUnit, TextColor = Color.Gray, FontSize = 17, FontFamily = App.ralewayLight, HorizontalTextAlignment = TextAlignment.Start, VerticalTextAlignment = TextAlignment.Center };
+                Label tariff3_description = new Label { Text = rateDescription, TextColor = Color.Gray, FontSize = 17, FontFamily = App.ralewayLight, HorizontalTextAlignment = TextAlignment.Start, VerticalTextAlignment = TextAlignment.Center };
                 tariffGrid3.Children.Add(tariff3_description, 4, 12, 0, 1);
 
                 switch (Device.RuntimePlatform)
@@ -318,9 +314,6 @@ namespace elbeNia
             // The disclaimer is added last so it sits below every tariff and option line.
             stack.Children.Add(disclaimer);
             #endregion
-
-            var grid = new Grid();
-            grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
 
             var layout = new AbsoluteLayout { Padding = 0, Margin= new Thickness(0, 0, 0, 10), HeightRequest = 50 };
             // Each button is placed into the given AbsoluteLayout by its constructor, so only the

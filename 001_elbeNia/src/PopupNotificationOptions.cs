@@ -57,7 +57,7 @@ namespace elbeNia
                 VerticalTextAlignment = TextAlignment.Center
             };
 
-            Label sessonEnd = new Label
+            Label sessionEnd = new Label
             {
                 Text = "Charging Session End",
                 FontSize = 15,
@@ -107,17 +107,17 @@ namespace elbeNia
             AbsoluteLayout.SetLayoutBounds(stack, new Rectangle(.5, 0, 0.98, 0.35));
             // Each label's Y is set close to its checkbox's Y so the two read as one row, e.g.
             // 0.3916 beside 0.3866.
-            AbsoluteLayout.SetLayoutBounds(sessonEnd, new Rectangle(.44, 0.3916, 0.66, 0.2));
+            AbsoluteLayout.SetLayoutBounds(sessionEnd, new Rectangle(.44, 0.3916, 0.66, 0.2));
             AbsoluteLayout.SetLayoutBounds(paymentNotify, new Rectangle(.44, 0.5958, 0.66, 0.2));
             AbsoluteLayout.SetLayoutBounds(offerNotify, new Rectangle(.44, 0.8000, 0.66, 0.2));
 
             AbsoluteLayout.SetLayoutFlags(stack, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutFlags(sessonEnd, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutFlags(sessionEnd, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutFlags(paymentNotify, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutFlags(offerNotify, AbsoluteLayoutFlags.All);
 
             layoutAbs.Children.Add(stack);
-            layoutAbs.Children.Add(sessonEnd);
+            layoutAbs.Children.Add(sessionEnd);
             layoutAbs.Children.Add(paymentNotify);
             layoutAbs.Children.Add(offerNotify);
 

@@ -1028,11 +1028,11 @@ namespace elbeNia
         /// case-sensitively against bare two-letter codes, so "ES" or "es-ES" gets no pack and
         /// falls back to English.
         /// </summary>
-        static Dictionary<string, string> getLanguagePack(string countryCode)
+        static Dictionary<string, string> getLanguagePack(string languageCode)
         {
             // The packs are shared static instances, so a caller that changes the returned
             // dictionary changes it for every later lookup.
-            switch (countryCode)
+            switch (languageCode)
             {
                 // Each case must name a field above. A new language needs both a dictionary and a
                 // case here, or its texts stay English.
