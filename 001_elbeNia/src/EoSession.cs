@@ -151,14 +151,12 @@ namespace elbeNia
 
 		public async Task loadSite(){
 			QRCode qrCode = await EoRestController.checkQR(charger.SerialNo);
-			EoSite tempSite = await EoRestController.getSite (qrCode.cpid);
-			site = tempSite;
+			site = await EoRestController.getSite (qrCode.cpid);
 			siteName = site.location;
 		}
 
 		public async Task loadCharger(){
-			EoCharger tempCharger = await EoRestController.getCharger (UID);
-			charger = tempCharger;
+			charger = await EoRestController.getCharger (UID);
 		}
 
 		public async Task <bool> startSession(){
@@ -263,7 +261,7 @@ namespace elbeNia
 					}else {
 						// Charges whole tariff blocks. For example, value 5400 with tUnit 3600
 						// gives 2 blocks, and with payR1 250 the cost is 5.00.
-						maxCost += ((int)Math.Ceiling ((double)value / (double)site.tUnit) * site.payR1 / 100d).ToString ("0.00");
+						maxCost += ((int)Math.Ceiling ((double)value / site.tUnit) * site.payR1 / 100d).ToString ("0.00");
 					}
 					return string.Format (T.translate("This session will last {0} hours and cost up to {1}"), Math.Floor (ts.TotalHours).ToString ("00") + ":" + ts.Minutes.ToString ("00"), maxCost);
 				case "Limit Power":
@@ -304,7 +302,7 @@ namespace elbeNia
 			}
 			// Rates are in hundredths of the currency unit. For example, value 7200, tUnit 3600
 			// and payR1 150 give 3.00, and minPay then acts as the lower bound.
-			decimal cost = (decimal)value / (decimal)site.tUnit * ((decimal)site.payR1 / 100);
+			decimal cost = (decimal)value / site.tUnit * ((decimal)site.payR1 / 100);
 			if (cost < (decimal)(site.minPay) / 100) {
 				return ((decimal)site.minPay)/100;
 			} else {
@@ -346,7 +344,7 @@ namespace elbeNia
 					decimal power = 0;
 					if (site.payKWH > 0) {
 						// Energy is rounded up to whole kWh before payKWH is applied.
-						power = ((decimal)site.payKWH * Math.Ceiling(getKWH()));
+						power = (site.payKWH * Math.Ceiling(getKWH()));
 					}
 					cost = (inTime + exTime + power) / 100;
 				} else {
@@ -357,7 +355,7 @@ namespace elbeNia
 					}
 					// tUnit/60 is integer division, so a tUnit under 60 causes a division by zero,
 					// which as a double gives infinity.
-					int blocks = (int)Math.Ceiling((double)mins / (double)(site.tUnit / 60));
+					int blocks = (int)Math.Ceiling((double)mins / (site.tUnit / 60));
 					cost = blocks * (decimal)site.payR1 / 100;
 				}
 				if (cost < min) {

@@ -105,7 +105,7 @@ namespace elbeNia
                 tUnit = x;
             // A null or empty tUnitMax falls back to 86400. Non-empty text that fails to parse
             // leaves tUnitMax at zero.
-            if (!(model.tUnitMax == null) && !(model.tUnitMax == string.Empty))
+            if (model.tUnitMax != null && model.tUnitMax != string.Empty)
             {
                 if (Int32.TryParse(model.tUnitMax, out x))
                     tUnitMax = x;
@@ -139,12 +139,11 @@ namespace elbeNia
 
         public async Task<bool> RefreshChargers()
         {
-            List<EoCharger> chargerList = new List<EoCharger>();
             // Reading t.Result rethrows if the server call faulted. linkedChargers is replaced
             // with a new list rather than mutated, and is left unchanged when the result is null.
             return await EoRestController.getChargersInSite(cpid).ContinueWith<bool>(t =>
             {
-                chargerList = t.Result;
+                List<EoCharger> chargerList = t.Result;
                 if (chargerList != null)
                 {
                     //Linq to Sort the Chargers - Put Unknown and the listed status codes at bottom of list

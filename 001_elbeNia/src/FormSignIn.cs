@@ -261,8 +261,7 @@ namespace elbeNia
             if (result == "SUCCESS")
             {
                 // Get user info
-                EoRestController.UserInfo result2 = await EoRestController.getUserInfo();
-                App.userInfo = result2;
+                App.userInfo = await EoRestController.getUserInfo();
 
                 // Accounts with this host value are rejected here even though the token request
                 // succeeded.

@@ -43,8 +43,7 @@ namespace elbeNia
 		/// </summary>
 		public static Object getKey (string keyName)
 		{
-			Object value =  AppSettings.GetValueOrDefault<string> (keyName, null);
-			return value;
+			return AppSettings.GetValueOrDefault<string> (keyName, null);
 		}
 
 		public static bool checkKey(string keyName){

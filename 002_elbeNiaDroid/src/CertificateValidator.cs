@@ -20,8 +20,6 @@ namespace elbeNia.Droid
 
 		static bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
 		{
-			if(certificate != null) { certificate.GetPublicKeyString(); }
-
 			// A null certificate looks up null, which is not in the list, so the connection is
 			// refused.
 			return supportedKeys.Contains(certificate?.GetPublicKeyString());

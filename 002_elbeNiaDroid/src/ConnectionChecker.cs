@@ -52,7 +52,7 @@ namespace elbeNia.Droid
 			// check wifi/data connection
 			try
 			{
-				NetworkInfo activeNetworkInfo = ((ConnectivityManager)context.GetSystemService("connectivity")).ActiveNetworkInfo;
+				NetworkInfo activeNetworkInfo = ((ConnectivityManager)context.GetSystemService(Context.ConnectivityService)).ActiveNetworkInfo;
 				if (activeNetworkInfo != null && activeNetworkInfo.IsConnected)
 				{
 					return true;

@@ -20,9 +20,7 @@ namespace elbeNia.Droid
                 string filepath =
                         Android.OS.Environment.ExternalStorageDirectory + Java.IO.File.Separator + "Download";
                         
-                string suffix = fileName;
-
-                string path = Path.Combine(filepath, suffix);
+                string path = Path.Combine(filepath, fileName);
 
                 if (!(Directory.Exists(filepath)))
                 {
