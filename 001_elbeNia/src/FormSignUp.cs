@@ -215,14 +215,14 @@ namespace elbeNia
             }
 
             // Check first name 
-            if (details.firstName == null || details.firstName == "" || details.firstName == "")
+            if (details.firstName == null || details.firstName == "")
             {
                 statusText.BoundString = T.translate("Please enter your first name");
                 return false;
             }
             
             // Check last name 
-            if (details.lastName == null || details.lastName == "" || details.lastName == "")
+            if (details.lastName == null || details.lastName == "")
             {
                 statusText.BoundString = T.translate("Please enter your last name");
                 return false;

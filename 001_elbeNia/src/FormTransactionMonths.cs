@@ -187,14 +187,13 @@ namespace elbeNia
 				statusText.BoundString = T.translate("No internet connection detected - an internet connection is required to register with this service");
 				return false;
 			}
-            // string.Empty and "" are the same value; the check rejects null or empty only, so a
-            // name of spaces passes.
-            if (details.firstName == null || details.firstName == string.Empty || details.firstName == "")
+            // The check rejects null or empty only, so a name of spaces passes.
+            if (details.firstName == null || details.firstName == string.Empty)
             {
                 statusText.BoundString = T.translate("Please enter your first name");
                 return false;
             }
-            if (details.lastName == null || details.lastName == string.Empty || details.lastName == "")
+            if (details.lastName == null || details.lastName == string.Empty)
             {
                 statusText.BoundString = T.translate("Please enter your last name");
                 return false;
@@ -310,20 +309,6 @@ namespace elbeNia
 						});
 					}
 				}
-				else
-				{
-					Device.BeginInvokeOnMainThread(async () =>
-					{
-						return;
-					});
-				}
-			}
-			else
-			{
-				Device.BeginInvokeOnMainThread(async () =>
-				{
-					return;
-				});
 			}
 		}
 		static void SignIn_Clicked(object sender, EventArgs e)

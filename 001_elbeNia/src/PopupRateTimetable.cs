@@ -52,16 +52,13 @@ namespace elbeNia
 			};
 			// Wraps baseLayout in a Frame that is centred and covers 90% by 84% of the page,
 			// leaving a margin around the popup.
-			Frame borderFrame () {
-				Frame frame;
-				AbsoluteLayout.SetLayoutBounds (frame = new Frame {
-					Content = baseLayout,
-					Padding = 0
-				}, new Rectangle (0.5, 0.5, 0.9, 0.84));
-				AbsoluteLayout.SetLayoutFlags (frame, AbsoluteLayoutFlags.All);
-				return frame;
-			}
-			absoluteLayout.Children.Add (borderFrame());
+			Frame borderFrame = new Frame {
+				Content = baseLayout,
+				Padding = 0
+			};
+			AbsoluteLayout.SetLayoutBounds (borderFrame, new Rectangle (0.5, 0.5, 0.9, 0.84));
+			AbsoluteLayout.SetLayoutFlags (borderFrame, AbsoluteLayoutFlags.All);
+			absoluteLayout.Children.Add (borderFrame);
 			this.Content = absoluteLayout;
 			
 		}

@@ -67,16 +67,13 @@ namespace elbeNia
 			frameContainer = new AbsoluteLayout () {
 				Padding = 2
 			};
-			Frame borderFrame () {
-				Frame frame;
-				AbsoluteLayout.SetLayoutBounds (frame = new Frame {
-					Content = popupContent,
-					Padding = 0
-				}, new Rectangle (0.5, 0.5, 0.96, 0.84));
-				AbsoluteLayout.SetLayoutFlags (frame, AbsoluteLayoutFlags.All);
-				return frame;
-			}
-			frameContainer.Children.Add (borderFrame());
+			Frame borderFrame = new Frame {
+				Content = popupContent,
+				Padding = 0
+			};
+			AbsoluteLayout.SetLayoutBounds (borderFrame, new Rectangle (0.5, 0.5, 0.96, 0.84));
+			AbsoluteLayout.SetLayoutFlags (borderFrame, AbsoluteLayoutFlags.All);
+			frameContainer.Children.Add (borderFrame);
 			decline.disable ();
 			accept.disable ();
 			this.Content = frameContainer;
@@ -109,7 +106,7 @@ namespace elbeNia
 		{
 			// The flag is set before the popups close, so it is already in place when sign-up
 			// continues.
-			App.acceptedTerms = true;;
+			App.acceptedTerms = true;
 			await Navigation.PopAllPopupAsync (true);
 			// Runs only after the popups have closed, and only on accept; declining never calls
 			// CheckTandC.
@@ -118,7 +115,7 @@ namespace elbeNia
 
 		async void Decline_Clicked (object sender, EventArgs e)
 		{
-			App.acceptedTerms = false;;
+			App.acceptedTerms = false;
 			await Navigation.PopAllPopupAsync (true);
 		}
 
