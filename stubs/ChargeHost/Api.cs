@@ -1,5 +1,5 @@
 // Stand-in for the operator's REST server that the app talks to: the endpoints the app calls
-// (see 001_elbeNia/src/EoRestController.cs). Handlers run under the server's single lock.
+// (see elbeNia/src/EoRestController.cs). Handlers run under the server's single lock.
 using System.Globalization;
 
 namespace ChargeHost;
