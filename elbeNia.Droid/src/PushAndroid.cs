@@ -166,8 +166,7 @@ namespace elbeNia.Droid
 			}
 			catch (Exception e)
 			{
-				UtilityAndroid iu = new UtilityAndroid();
-				iu.createFile("OnMessage - " + e.Message + ". " + e.StackTrace, "pushError.txt");
+				new UtilityAndroid().createFile("OnMessage - " + e.Message + ". " + e.StackTrace, "pushError.txt");
 			}
 			finally
 			{
@@ -214,8 +213,7 @@ namespace elbeNia.Droid
 			}
 			catch (Exception ex)
 			{
-				UtilityAndroid iu = new UtilityAndroid();
-				iu.createFile("createNotification - " + ex.Message + ". " + ex.StackTrace, "pushError.txt");
+				new UtilityAndroid().createFile("createNotification - " + ex.Message + ". " + ex.StackTrace, "pushError.txt");
 			}
 		}
 
@@ -246,8 +244,7 @@ namespace elbeNia.Droid
 			}
 			catch (Exception ex)
 			{
-				UtilityAndroid iu = new UtilityAndroid();
-				iu.createFile("dialogNotify - " + ex.Message + ". " + ex.StackTrace, "pushError.txt");
+				new UtilityAndroid().createFile("dialogNotify - " + ex.Message + ". " + ex.StackTrace, "pushError.txt");
 			}
 		}
 

@@ -259,8 +259,7 @@ namespace elbeNia
             // popup or the next page.
             DisableTorch();
 
-            PopupMainMenu cp = new PopupMainMenu();
-            await Navigation.PushPopupAsync(cp);
+            await Navigation.PushPopupAsync(new PopupMainMenu());
         }
 
         void FindOnMap_Clicked(object sender, EventArgs e)
